@@ -1,0 +1,104 @@
+using System;
+using UnityEngine;
+
+public class Fleaux_monster_Hit : MonoBehaviour
+{
+	public Fleaux_monster_Hit()
+	{
+	}
+
+	private void Start()
+	{
+        animator2 = GetComponent<Animator>();
+        viemonstre = UnityEngine.Random.Range(1, 6);
+
+    }
+    public void changeposition()
+	{
+		// Each respawn gets 2 to 7 hits (max exclusive). Any of the five spots is picked.
+		viemonstre = UnityEngine.Random.Range(2, 8);
+		int num = UnityEngine.Random.Range(1, 6);
+		Vector3 localPosition = new Vector3(0f, 0f, 0f);
+		if (num == 1)
+		{
+			localPosition = new Vector3(-11.5f, -11.8f, 32f);
+		}
+		if (num == 2)
+		{
+			localPosition = new Vector3(-13.5f, -9.7f, 32f);
+		}
+		if (num == 3)
+		{
+			localPosition = new Vector3(-5.5f, -8.5f, 32f);
+		}
+		if (num == 4)
+		{
+			localPosition = new Vector3(-8.4f, -6.1f, 32f);
+		}
+		if (num == 5)
+		{
+			localPosition = new Vector3(-7.7f, -12.8f, 32f);
+		}
+		base.transform.localPosition = localPosition;
+	}
+    private Animator animator2;
+    private string oldcollision;
+    private int viemonstre;
+    private void OnTriggerEnter2D(Collider2D coll)
+    {
+        if (coll.tag == "Player")
+        {
+            ScriptVillageois component = coll.gameObject.GetComponent<ScriptVillageois>();
+            // Only the last villager's name is kept, so the same villager is not hit twice in a
+            // row, but alternating villagers each get hit again.
+            if (component.nom != this.oldcollision)
+            {
+                this.animator2 = base.GetComponent<Animator>();
+                this.animator2.Play("MonstreFleau", 0, 0.1f);
+                this.oldcollision = component.nom;
+                // Int Random.Range excludes its max, so level 8 gives Range(2, 4), a hit of 2 or
+                // 3. At levels 1 and 2 both bounds are 1, and Range returns 1.
+                int num = UnityEngine.Random.Range((int)Mathf.Ceil(PlayerPrefs.GetInt("lvl") / 4f), (int)Mathf.Ceil(PlayerPrefs.GetInt("lvl") / 2f));
+                component.vie -= num;
+                component.Check_vie(0, string.Empty);
+                WarningBulle.actualisation_info(component.nom + " " + TextManager.GetText("FleauxMonsterHit"), Color.red);
+                Vector3 position = new Vector3(component.transform.position.x, component.transform.position.y + 0.9f, component.transform.position.z - 0.5f);
+                SpecialEffectsHelper.Instance.Animation_Enerv(position, component.transform, "coeurdead", num);
+                SoundEffectsHelper.Instance.MakeHITMEN();
+            }
+        }
+    }
+    private void OnMouseUp()
+    {
+        int lvlQTE = 5;
+
+        if (Nombre_divins.quantity > Nombre_lvlxp.lvl)
+        {
+            Vector3 position = new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z + 0.5f);
+            SpecialEffectsHelper.Instance.HIT_MONSTERF(position);
+            SoundEffectsHelper.Instance.MakeRockDownSound();
+            // Cost runs from lvl*5 to lvl*10-1, so level 3 costs 15 to 29 points. The check above
+            // only requires more than lvl points.
+            int num = UnityEngine.Random.Range(Nombre_lvlxp.lvl * lvlQTE, Nombre_lvlxp.lvl * lvlQTE * 2);
+            Nombre_divins.SubPoint(num);
+            Vector3 position2 = new Vector3(this.transform.position.x + 0.5f, base.transform.position.y, this.transform.position.z + 0.5f);
+            SpecialEffectsHelper.Instance.Animation_Enerv(position2, base.transform, "MoinsDivinMonster", num);
+            viemonstre--;
+            if (viemonstre < 1)
+            {
+                SpecialEffectsHelper.Instance.Animation_Enerv(position2, base.transform, "GoldMonster", 1);
+                SoundEffectsHelper.Instance.MakeRezRessSound();
+                SpecialEffectsHelper.Instance.MAGICF(this.transform.position);
+                // The monster is moved off-screen, not destroyed, so changeposition can bring it
+                // back with fresh life.
+                this.transform.localPosition = new Vector3(15f, 0f, 30f);
+                Nombre_gold.AddCoins(1);
+                WarningBulle.actualisation_info(TextManager.GetText("FleauxMonsterkill"), Color.green);
+            }
+        }
+        else
+        {
+            WarningBulle.actualisation_info(TextManager.GetText("FleauxMonsterneeddivin"), Color.red);
+        }
+    }
+}
