@@ -142,7 +142,7 @@ public class FleauxScript : MonoBehaviour {
 		// The whip demon sets no timer and no Fleaux_current, so it never blocks other disasters
 		// and is not cleared by FixedUpdate.
 		if(nomfleau=="DemonFouet"){
-			string strdemed=Languages.Translate("FleauxDemonFouet");
+			string strdemed=TextManager.GetText("FleauxDemonFouet");
 			WarningBulle.actualisation_info(strdemed,Color.red);
 			FleauN7.transform.localPosition = new Vector3(-8.3f, 6.1f, -0.25f);
 			Fleaux_Demon_NB_FOUET=0;

@@ -65,7 +65,7 @@ public class HotelVilleScript : MonoBehaviour {
 					if(Nombre_endurances.quantity==0)
 					{
 						SauvegardeScript.FairyPUB++; 
-						if(SauvegardeScript.FairyPUB==6 && PlayerPrefs.GetInt("NoPub")!=1) {WarningBulle.actualisation_info(Languages.Translate ("PubSansEnergy"),Color.red);}
+						if(SauvegardeScript.FairyPUB==6 && PlayerPrefs.GetInt("NoPub")!=1) {WarningBulle.actualisation_info(TextManager.GetText ("PubSansEnergy"),Color.red);}
 						if(Random.Range(1,20)>15 &&SauvegardeScript.FairyPUB>10){}
 					}
 

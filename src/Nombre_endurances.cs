@@ -28,7 +28,7 @@ public class Nombre_endurances : MonoBehaviour {
     /// <summary>
     /// Non-zero gains are kept so FixedUpdate can show them as "+pts".
     /// </summary>
-    public static void AddPoint(int pts) {
+    public static void AddPoint(int pts = 0) {
         quantity += pts;
         PlayerPrefs.SetInt("endurances", quantity);
 

@@ -6,7 +6,7 @@ public class Nombre_nourritures : MonoBehaviour {
     public bool alert = false;
 
 
-    public static void AddPoint ( int pts ) {
+    public static void AddPoint ( int pts = 0 ) {
 		
 		quantity += pts;
         PlayerPrefs.SetInt ( "nourritures" , quantity );

@@ -5,7 +5,7 @@ public class Nombre_pierres : MonoBehaviour {
 	public static int quantity = 80;
     public static int quantity_max = 100;
 	
-	public static void AddPoint ( int pts ) {
+	public static void AddPoint ( int pts = 0 ) {
         quantity += pts;
         PlayerPrefs.SetInt ( "pierres" , quantity );
         // Quest 26 completes at 400 stone or more.

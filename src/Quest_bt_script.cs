@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
 using UnityEngine.UI;
-using UnityEngine.EventSystems;
-using DG.Tweening;
 
 public class Quest_bt_script : MonoBehaviour
 {
@@ -561,11 +559,11 @@ public class Quest_bt_script : MonoBehaviour
             // shows the plain demon line.
             if (FleauxScript.Fleaux_Demon_NB_FOUET == Nombre_Habitants.FouetMaxCoup)
             {
-                GameObject.Find("TextQuest2017").transform.GetComponent<Text>().text = Languages.Translate("DemonFouet2");
+                GameObject.Find("TextQuest2017").transform.GetComponent<Text>().text = TextManager.GetText("DemonFouet2");
                 Nombre_gold.AddCoins(1);
             }
             else{
-                GameObject.Find("TextQuest2017").transform.GetComponent<Text>().text = Languages.Translate("DemonFouet");
+                GameObject.Find("TextQuest2017").transform.GetComponent<Text>().text = TextManager.GetText("DemonFouet");
             }
             // Setting this flag on every demon tap lets FleauxScript react to the interaction.
             FleauxScript.Fleaux_Demon = true;

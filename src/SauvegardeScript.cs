@@ -153,7 +153,7 @@ public class SauvegardeScript : MonoBehaviour {
             
             WWW www = new WWW(url);
         
-            WaitForRequest(www, iduser, LEVEL);
+            ((SauvegardeScript)FindObjectOfType(typeof(SauvegardeScript))).StartCoroutine(WaitForRequest(www, iduser, LEVEL));
 
     }
 
@@ -185,6 +185,7 @@ public class SauvegardeScript : MonoBehaviour {
 
     void Start()
     {
+        translateText();
         Langue = Application.systemLanguage.ToString();
         DateTime CurrentTime = System.DateTime.Now;
         Month = CurrentTime.Month;
