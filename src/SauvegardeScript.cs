@@ -99,7 +99,7 @@ public class SauvegardeScript : MonoBehaviour {
                     }
                     if (10 > USER_FRIENDS_OLD && 10 <= USER_FRIENDS_NOW) { AndroidToast.ShowToastNotification(TextManager.GetText("Giftpartenaire10") + "30", 1); Nombre_gold.AddCoins(30); }
                     if (20 > USER_FRIENDS_OLD && 20 <= USER_FRIENDS_NOW) {  AndroidToast.ShowToastNotification(TextManager.GetText("Giftpartenaire10") + "10", 1); Nombre_gold.AddCoins(10); }
-                    if (30 > USER_FRIENDS_OLD && 50 <= USER_FRIENDS_NOW) {  AndroidToast.ShowToastNotification(TextManager.GetText("Giftpartenaire10") + "20",1); Nombre_gold.AddCoins(20); }
+                    if (50 > USER_FRIENDS_OLD && 50 <= USER_FRIENDS_NOW) {  AndroidToast.ShowToastNotification(TextManager.GetText("Giftpartenaire10") + "20",1); Nombre_gold.AddCoins(20); }
                     PlayerPrefs.SetInt("USER_NB_FRIENDS_PARTENAIRE", USER_FRIENDS_NOW);
                     USER_NB_FRIENDS_PARTENAIRE = USER_FRIENDS_NOW;
                 }

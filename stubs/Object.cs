@@ -202,7 +202,7 @@ namespace UnityEngine {
 		public static Object Of(Object original, Vector3? position) {
 			GameObject source = original is Component c ? c.gameObject : original as GameObject;
 			if (source == null) throw new ArgumentException("Instantiate: not a GameObject or Component");
-			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
+			Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
 			EngineHost.suspendAwake++;
 			GameObject copy;
 			try {

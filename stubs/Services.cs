@@ -27,7 +27,6 @@ namespace UnityEngine {
 		internal static void Press(Vector3 p) { position = p; down = true; }
 		internal static void MoveBy(Vector3 d) { position += d; }
 		internal static void Release() { down = false; }
-		internal static void Advance() { }
 		internal static void EndFrame() { wasDown = down; }
 		internal static void Reset() { down = wasDown = false; position = Vector3.zero; }
 	}
