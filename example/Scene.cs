@@ -165,6 +165,7 @@ public static class Scene {
 		q.textQuest1 = panneau.transform.Find("TextQuest").gameObject;
 		q.ImgAngel = panneau.transform.Find("ImgAngel").gameObject;
 		q.IconeQuest = GameObject.Find("IconeQuest");
+		q.ZonePtsDivins = GameObject.Find("TextDivins");
 		return q;
 	}
 
@@ -282,7 +283,8 @@ public static class Scene {
 		Label("TextQuest", ange);
 		Dessin("ImgAngel", ange, 0, 0, "angeltranspe");
 		Quest_bt_script quete = Ange(Bouton("Quest", hud, -4, 2.5f), ange);
-		Ange(Bouton("AngelClose", ange, 1, 1), ange).Angelclose = true;
+		Quest_bt_script fermer = Ange(Bouton("AngelClose", ange, 1, 1), ange);
+		fermer.Angelclose = true;
 		Label("NumQuest", hud, -4, 2);
 		Label("NumQuest2", ange, -1, 1);
 
@@ -291,7 +293,7 @@ public static class Scene {
 		Compteur<Nombre_bois>("TextBois", hud, -2);
 		Compteur<Nombre_pierres>("TextPierres", hud, -1);
 		Compteur<Nombre_nourritures>("TextNourritures", hud, 0);
-		quete.ZonePtsDivins = Compteur<Nombre_divins>("TextDivins", hud, 1).gameObject;
+		quete.ZonePtsDivins = fermer.ZonePtsDivins = Compteur<Nombre_divins>("TextDivins", hud, 1).gameObject;
 		Compteur<Nombre_crystal>("TextCrystal", hud, 2);
 		Compteur<Nombre_endurances>("TextEnergie", hud, 3);
 		Compteur<Nombre_Habitants>("TextHabitants", hud, 4);

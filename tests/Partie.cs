@@ -18,6 +18,7 @@ public static class Partie {
 
 	public static void Nouvelle() {
 		if (File.Exists(fichier)) File.Delete(fichier);
+		Serveur = new GameWebServer();
 		Demarrer();
 	}
 
@@ -32,7 +33,6 @@ public static class Partie {
 		EngineHost.Log = TextWriter.Null;
 		UnityEngine.Random.seed = 7;
 		PlayerPrefs.FilePath = fichier;
-		Serveur = Serveur ?? new GameWebServer();
 		EngineHost.RegisterServer("www.celtic-game.example", Serveur.Handle);
 		EngineHost.RegisterServer("game-host.example", Serveur.Handle);
 		EngineHost.SceneLoader = nom => Scene.Charger();
