@@ -107,6 +107,9 @@ public static class Commandes {
 		}
 		Collider2D[] c = g.GetComponents<Collider2D>();
 		if (c.Length > 0) ligne += ", collider " + string.Join("/", c.Select(x => x.enabled ? "on" : "off"));
+		ParticleEmitter e = g.GetComponent<ParticleEmitter>();
+		ParticleSystem ps = g.GetComponent<ParticleSystem>();
+		if ((e != null && e.emit) || (ps != null && ps.isPlaying)) ligne += ", emitting";
 		Animator a = g.GetComponent<Animator>();
 		if (a != null && a.state != "") ligne += ", animation " + a.state;
 		if (Texte(g) != "") ligne += ": " + Texte(g);

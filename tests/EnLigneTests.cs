@@ -77,4 +77,23 @@ public class EnLigneTests {
 		Partie.Jouer("wait 0.1");
 		Assert.Equal(15, Nombre_gold.coins);
 	}
+
+	[Fact]
+	public void LaMaisonDesAmisSeConstruitPuisMontreLesAmisEtLeNomDuVillageSeSaisit() {
+		Partie.Nouvelle();
+		Partie.Jouer("tap FriendsHouse");
+		Assert.Equal(50, GameObject.Find("Info_Bat").GetComponent<Achat_BatScript>().prixBois);
+
+		GameObject.Find("FriendsHouse").GetComponent<Zone_BatimentsScript>().lvl_bat = 1;
+		SauvegardeScript.USER_NB_FRIENDS_PARTENAIRE = 7;
+		Partie.Jouer("tap FriendsHouse");
+		Assert.Equal("7 / 10", Partie.Texte("textamisress"));
+		Assert.Equal("loadvert-1_70", GameObject.Find("LoadingFriendsBarre").GetComponent<SpriteRenderer>().sprite.name);
+		Assert.Equal(-6f, GameObject.Find("Menu_Amis").transform.position.x);
+
+		Partie.Jouer("type NomVillage Lutece");
+		Assert.Equal("Lutece", PlayerPrefs.GetString("NOM_USER"));
+		Assert.Equal("Lutece", Partie.Texte("NameVillagois"));
+		Assert.Equal("Lutece", Partie.Texte("TEXTIDPERSO"));
+	}
 }
