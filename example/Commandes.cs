@@ -90,6 +90,10 @@ public static class Commandes {
 		return "(" + p.x.ToString("0.##", Inv) + ", " + p.y.ToString("0.##", Inv) + ")";
 	}
 
+	static string Couleur(Color c) {
+		return c == Color.white ? "" : ", color " + string.Join(" ", new[] { c.r, c.g, c.b }.Select(v => v.ToString("0.##", Inv)));
+	}
+
 	static string Texte(GameObject g) {
 		TextMesh t = g.GetComponent<TextMesh>();
 		Text u = g.GetComponent<Text>();
@@ -103,7 +107,7 @@ public static class Commandes {
 		if (r != null) {
 			Sprite s = r is SpriteRenderer sr ? sr.sprite : null;
 			Texture t = r.material.mainTexture;
-			ligne += ", renderer " + (r.enabled ? "on" : "off") + (s != null ? ", sprite " + s.name : "") + (t != null ? ", texture " + t.name : "");
+			ligne += ", renderer " + (r.enabled ? "on" : "off") + (s != null ? ", sprite " + s.name : "") + (t != null ? ", texture " + t.name : "") + Couleur(r.material.color);
 		}
 		Collider2D[] c = g.GetComponents<Collider2D>();
 		if (c.Length > 0) ligne += ", collider " + string.Join("/", c.Select(x => x.enabled ? "on" : "off"));
@@ -112,6 +116,8 @@ public static class Commandes {
 		if ((e != null && e.emit) || (ps != null && ps.isPlaying)) ligne += ", emitting";
 		Animator a = g.GetComponent<Animator>();
 		if (a != null && a.state != "") ligne += ", animation " + a.state;
+		TextMesh tm = g.GetComponent<TextMesh>();
+		if (tm != null) ligne += Couleur(tm.color);
 		if (Texte(g) != "") ligne += ": " + Texte(g);
 		sortie.WriteLine(ligne);
 		foreach (Transform enfant in g.transform) Decrire(enfant.gameObject, sortie, retrait + "  ");

@@ -1,6 +1,6 @@
 // Starts the example's village the way the program does, one fresh process-like game per test:
-// the game's static fields go back to their first values and PlayerPrefs survive a restart only
-// through their file, as on the device.
+// the game's static fields go back to their first values; PlayerPrefs stay in memory and survive a
+// restart, as the saved game does on the device.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -14,25 +14,19 @@ using Xunit;
 public static class Partie {
 	static Dictionary<FieldInfo, object> initiales;
 	public static GameWebServer Serveur;
-	static readonly string fichier = Path.Combine(Path.GetTempPath(), "village-tests.prefs");
 
 	public static void Nouvelle() {
-		if (File.Exists(fichier)) File.Delete(fichier);
+		PlayerPrefs.FilePath = null;
+		PlayerPrefs.DeleteAll();
 		Serveur = new GameWebServer();
-		Demarrer();
+		Relancer();
 	}
 
 	public static void Relancer() {
-		PlayerPrefs.Save();
-		Demarrer();
-	}
-
-	static void Demarrer() {
 		RemettreStatiques();
 		EngineHost.Reset();
 		EngineHost.Log = TextWriter.Null;
 		UnityEngine.Random.seed = 7;
-		PlayerPrefs.FilePath = fichier;
 		EngineHost.RegisterServer("www.celtic-game.example", Serveur.Handle);
 		EngineHost.RegisterServer("game-host.example", Serveur.Handle);
 		EngineHost.SceneLoader = nom => Scene.Charger();
