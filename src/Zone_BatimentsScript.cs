@@ -723,6 +723,7 @@ public class Zone_BatimentsScript : MonoBehaviour {
 				if (message == "Maison des # amis")
 					message = TextManager.GetText("FriendsHouse");
 			}
+			GameObject.Find ("InformationRienUI").GetComponent<UnityEngine.UI.Text> ().text = message.Replace("#", "\n");
 			componentAchat.Batiments_selected = gameObject;
 			Menu.gameObject.transform.position = new Vector3 (gameObject.transform.position.x, gameObject.transform.position.y, Menu.gameObject.transform.position.z);
 			if (gameObject.transform.position.x > 8)

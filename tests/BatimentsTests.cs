@@ -72,7 +72,7 @@ public class BatimentsTests {
 
 		Partie.Jouer("tap Ruines");
 		Assert.Equal(GameObject.Find("Ruines").transform.position.x - 2, GameObject.Find("Info_Rien").transform.position.x);
-		Assert.Equal(TextManager.GetText("FriendsHouse"), GameObject.Find("Ruines").GetComponent<Zone_BatimentsScript>().message);
+		Assert.Equal(TextManager.GetText("FriendsHouse"), info.text);
 	}
 
 	[Fact]
