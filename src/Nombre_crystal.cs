@@ -43,7 +43,7 @@ public class Nombre_crystal : MonoBehaviour {
 			}
 			SubPointCrystal(prix);
 		}
-		string nom = VillageoisRares[Random.Range(0, Mathf.Clamp(n, 1, VillageoisRares.Length))];
+		string nom = VillageoisRares[Random.Range(0, n)];
 
 		card.GetComponent<Animator>().enabled = true;
 		card.GetComponent<Animator>().Play("EffectCard");

@@ -13,7 +13,6 @@ namespace UnityEngine {
 			get { return materialValue ?? (materialValue = new Material((Shader)null)); }
 			set { materialValue = value; }
 		}
-		public Material sharedMaterial { get { return material; } set { material = value; } }
 	}
 	public class MeshRenderer : Renderer { }
 	public class SpriteRenderer : Renderer {
@@ -96,7 +95,6 @@ namespace UnityEngine {
 
 	public class Camera : Behaviour {
 		public float orthographicSize = 5f;
-		public bool orthographic = true;
 		public Rect rect = new Rect(0, 0, 1, 1);
 		public static Camera main {
 			get {
@@ -121,7 +119,6 @@ namespace UnityEngine {
 	}
 
 	public class Collider2D : Behaviour {
-		public bool isTrigger = true;
 	}
 	public class BoxCollider2D : Collider2D {
 		internal static readonly List<BoxCollider2D> all = new List<BoxCollider2D>();
@@ -129,7 +126,6 @@ namespace UnityEngine {
 		internal readonly int id = nextId++;
 		public Vector2 size = Vector2.one;
 		public Vector2 offset;
-		public Vector2 center { get { return offset; } set { offset = value; } }
 		internal Rect Bounds() {
 			Vector3 s = transform.lossyScale, p = transform.position;
 			float w = System.Math.Abs(size.x * s.x), h = System.Math.Abs(size.y * s.y);

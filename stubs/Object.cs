@@ -67,7 +67,6 @@ namespace UnityEngine {
 			set { EngineHost.Rename(this, base.name, value); base.name = value; }
 		}
 		public string tag { get { return tagValue; } set { tagValue = value; } }
-		public int layer { get; set; }
 		public Transform transform { get { return transformValue; } }
 		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return activeSelfValue; } }
@@ -75,7 +74,6 @@ namespace UnityEngine {
 			get { return !destroyed && activeSelfValue && (transformValue.parent == null || transformValue.parent.gameObject.activeInHierarchy); }
 		}
 		public void SetActive(bool value) { activeSelfValue = value; if (value) EngineHost.FlushAwake(); }
-		public bool CompareTag(string t) { return tagValue == t; }
 
 		internal void Attach(Component c) { c.go = this; components.Add(c); }
 
@@ -141,15 +139,12 @@ namespace UnityEngine {
 	public class Behaviour : Component {
 		bool enabledValue = true;
 		public bool enabled { get { return enabledValue; } set { enabledValue = value; } }
-		public bool isActiveAndEnabled { get { return enabledValue && go.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour {
 		internal bool awoken, started;
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return EngineHost.StartCoroutine(this, routine); }
-		public void StopAllCoroutines() { EngineHost.StopCoroutines(this); }
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	public class Transform : Component, IEnumerable {
@@ -157,7 +152,6 @@ namespace UnityEngine {
 		internal readonly List<Transform> children = new List<Transform>();
 		public Vector3 localPosition;
 		public Vector3 localScale = Vector3.one;
-		public Quaternion localRotation = Quaternion.identity;
 
 		public Transform parent {
 			get { return parentValue; }
@@ -177,24 +171,18 @@ namespace UnityEngine {
 			set { localPosition = parentValue == null ? value : parentValue.InverseTransformPoint(value); }
 		}
 		public Vector3 lossyScale { get { return parentValue == null ? localScale : Vector3.Scale(parentValue.lossyScale, localScale); } }
-		public Quaternion rotation { get { return Quaternion.identity; } set { } }
-		public Vector3 eulerAngles { get { return Vector3.zero; } set { } }
 		public Vector3 TransformPoint(Vector3 p) { return position + Vector3.Scale(lossyScale, p); }
 		public Vector3 InverseTransformPoint(Vector3 p) {
 			Vector3 s = lossyScale, d = p - position;
 			return new Vector3(s.x == 0 ? 0 : d.x / s.x, s.y == 0 ? 0 : d.y / s.y, s.z == 0 ? 0 : d.z / s.z);
 		}
 		public void Translate(Vector3 v) { position += v; }
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
 
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int i) { return children[i]; }
 		public Transform Find(string n) {
 			foreach (Transform c in children) if (c.name == n) return c;
 			return null;
 		}
 		public Transform FindChild(string n) { return Find(n); }
-		public Transform root { get { return parentValue == null ? this : parentValue.root; } }
 		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 	}
 
@@ -222,7 +210,6 @@ namespace UnityEngine {
 			GameObject copy = new GameObject(source.name);
 			EngineHost.buildingAsset = wasAsset;
 			copy.tag = source.tag;
-			copy.layer = source.layer;
 			if (!source.activeSelf) copy.SetActive(false);
 			map[source] = copy;
 			map[source.transform] = copy.transform;

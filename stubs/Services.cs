@@ -18,17 +18,14 @@ namespace UnityEngine {
 	}
 
 	public static class Input {
-		static bool down, wasDown;
+		static bool down;
 		static Vector3 position;
 		public static Vector3 mousePosition { get { return position; } }
 		public static bool GetMouseButton(int button) { return button == 0 && down; }
-		public static bool GetMouseButtonDown(int button) { return button == 0 && down && !wasDown; }
-		public static bool GetMouseButtonUp(int button) { return button == 0 && !down && wasDown; }
 		internal static void Press(Vector3 p) { position = p; down = true; }
 		internal static void MoveBy(Vector3 d) { position += d; }
 		internal static void Release() { down = false; }
-		internal static void EndFrame() { wasDown = down; }
-		internal static void Reset() { down = wasDown = false; position = Vector3.zero; }
+		internal static void Reset() { down = false; position = Vector3.zero; }
 	}
 
 	public static class Debug {
@@ -52,7 +49,6 @@ namespace UnityEngine {
 					if (p.Length != 3) continue;
 					string key = Unescape(p[1]);
 					if (p[0] == "i") values[key] = int.Parse(p[2], CultureInfo.InvariantCulture);
-					else if (p[0] == "f") values[key] = float.Parse(p[2], CultureInfo.InvariantCulture);
 					else values[key] = Unescape(p[2]);
 				}
 			}
@@ -61,7 +57,7 @@ namespace UnityEngine {
 		public static void Save() {
 			if (filePath == null) return;
 			File.WriteAllLines(filePath, values.Select(kv =>
-				(kv.Value is int ? "i" : kv.Value is float ? "f" : "s") + "\t" + Escape(kv.Key) + "\t" +
+				(kv.Value is int ? "i" : "s") + "\t" + Escape(kv.Key) + "\t" +
 				(kv.Value is string s ? Escape(s) : Convert.ToString(kv.Value, CultureInfo.InvariantCulture))), Encoding.UTF8);
 		}
 
@@ -77,10 +73,8 @@ namespace UnityEngine {
 		}
 
 		public static int GetInt(string key, int defaultValue = 0) { return values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
-		public static float GetFloat(string key, float defaultValue = 0f) { return values.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
 		public static string GetString(string key, string defaultValue = "") { return values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
 		public static void SetInt(string key, int value) { values[key] = value; }
-		public static void SetFloat(string key, float value) { values[key] = value; }
 		public static void SetString(string key, string value) { values[key] = value ?? ""; }
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
 		public static void DeleteKey(string key) { values.Remove(key); }
@@ -130,8 +124,7 @@ namespace UnityEngine {
 		}
 	}
 
-	public enum SystemLanguage { English, French, German, Spanish, Italian, Unknown }
-	public enum RuntimePlatform { LinuxPlayer, Android }
+	public enum SystemLanguage { English, French }
 
 	public static class Application {
 		public static SystemLanguage systemLanguage {
@@ -141,7 +134,6 @@ namespace UnityEngine {
 			}
 		}
 		public static string loadedLevelName { get; internal set; } = "";
-		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
 		public static void LoadLevel(string name) { EngineHost.RequestLevel(name); }
 	}
 
