@@ -234,7 +234,7 @@ namespace UnityEngine {
 				bool engine = t.Assembly == typeof(Object).Assembly;
 				foreach (var f in t.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly)) {
 					if (!engine && !f.IsPublic && f.GetCustomAttributes(typeof(SerializeField), false).Length == 0) continue;
-					if ((f.Attributes & System.Reflection.FieldAttributes.NotSerialized) != 0 || f.IsInitOnly) continue;
+					if (f.IsInitOnly) continue;
 					f.SetValue(to, Map(f.GetValue(from), map));
 				}
 			}
