@@ -32,6 +32,24 @@ public class InterfaceTests {
 	}
 
 	[Fact]
+	public void UnRetourUneAutreMinuteRechargeParfoisLeVillage() {
+		Partie.Nouvelle();
+		Partie.Jouer("wait 0.1", "tap Kristy");
+		GameObject kristy = GameObject.Find("Kristy");
+		for (int i = 0; i < 50 && GameObject.Find("Kristy") == kristy; i++) {
+			PlayerPrefs.SetString("PauseTime", "99");
+			Partie.Jouer("resume");
+		}
+		Partie.Jouer("wait 0.1");
+
+		Assert.False(kristy);
+		Assert.NotNull(GameObject.Find("Kristy"));
+		Assert.Equal(3, Nombre_Habitants.quantity);
+		Assert.Equal(81, Nombre_bois.quantity);
+		Assert.Equal(10, Nombre_gold.coins);
+	}
+
+	[Fact]
 	public void UnBoutonDuHautOuvreSaFenetreQuUnBatimentReferme() {
 		Partie.Nouvelle();
 		Partie.Jouer("tap IconRechercheDroite");
