@@ -315,6 +315,7 @@ public static class Scene {
 		GameObject shop = Ouvre("Bt_Shop", hud, 6, 2, "Menu_Achat");
 		shop.AddComponent<Animator>();
 		shop.AddComponent<ColorBouton>();
+		Bouton("Christmas", hud, 7, 2).AddComponent<ColorBouton>();
 		GameObject recherche = Ouvre("IconRechercheDroite", hud, 5, 2, "Menu_Recherche2017");
 		Dessin("NewRecherche", recherche, 0.3f, 0.3f);
 		Dessin("RechercheIconPlus", recherche, -0.3f, 0.3f);

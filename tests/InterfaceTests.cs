@@ -88,6 +88,8 @@ public class InterfaceTests {
 		Partie.Jouer("wait 1");
 		Assert.Equal(new Vector3(0, 0, -10), GameObject.Find("Camera").transform.localPosition);
 
+		Partie.Jouer("tap Christmas");
+		Assert.NotNull(GameObject.Find("FeuArtifice(Clone)"));
 		Assert.Equal(TextManager.GetText("Makebaby").Replace('#', '\n'), Partie.Texte("AddNewVillagois"));
 		Assert.NotEqual(new Rect(0, 0, 1, 1), GameObject.Find("CameraViewport").GetComponent<Camera>().rect);
 	}
