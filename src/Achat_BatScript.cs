@@ -54,7 +54,7 @@ public class Achat_BatScript : MonoBehaviour {
 			}
 		}
 		
-		if(TypedePrix=="Crystal-Pouvoir")
+		else if(TypedePrix=="Crystal-Pouvoir")
 		{
 			// Here prixBois is charged in crystal energy, not wood.
 			if(Nombre_crystal.quantity>=prixBois && Nombre_divins.quantity>=prixPierre)
@@ -72,9 +72,8 @@ public class Achat_BatScript : MonoBehaviour {
 			}
 		}
 		
-		// This check runs after the two blocks above, so a "Bois-Pouvoir" or "Crystal-Pouvoir"
-		// button with no crystal price can also pay wood and stone here.
-		if(prixCrystal>0)
+		// Only buttons with neither of the two price types above pay here.
+		else if(prixCrystal>0)
 		{
 			if(Nombre_crystal.quantity_crystal>=prixCrystal)
 			{

@@ -135,4 +135,23 @@ public class BatimentsTests {
 		Assert.Equal(rare.nom, rare.GetComponentInChildren<perso3>().persoRessourcesName);
 		Assert.Equal(rare.nom + "Av", GameObject.Find("CardEffectNew").GetComponent<SpriteRenderer>().sprite.name);
 	}
+
+	[Fact]
+	public void LeBatimentDeRecherchePayeUnSeulPrix() {
+		Partie.Nouvelle();
+		Zone_BatimentsScript.nv_bat_marche = 3;
+		Nombre_bois.quantity = 7017;
+		Nombre_pierres.quantity = 7177;
+		Nombre_divins.quantity = 2000;
+		Partie.Jouer("tap Recherche", "tap Info_Bat", "wait 1");
+		Assert.Equal(5517, Nombre_bois.quantity);
+		Assert.Equal(7177, Nombre_pierres.quantity);
+		Assert.Equal(500, Nombre_divins.quantity);
+
+		GameObject.Find("Recherche").GetComponent<Zone_BatimentsScript>().lvl_bat = 1;
+		Partie.Jouer("tap Recherche", "tap Info_Bat", "wait 1");
+		Assert.Equal(5517, Nombre_bois.quantity);
+		Assert.Equal(7177, Nombre_pierres.quantity);
+		Assert.Equal(1, GameObject.Find("Recherche").GetComponent<Zone_BatimentsScript>().lvl_bat);
+	}
 }
