@@ -8,7 +8,7 @@ public class LancerUnMenu : MonoBehaviour {
 
 	public string Fenetre;
 
-	static string[] Fenetres = new string[]{"Info_Bat","Info_Rien","Menu_ressources","Info_Portail","Info_lvl","Menu_Amis","Menu_VillageName_Score","Info_Cadeau","Info_gainWeb","Menu_Achat","Menu_Recherche2017","Info_technologie"};
+	static string[] Fenetres = new string[]{"Info_Bat","Info_Rien","Menu_ressources","Info_Portail","Info_lvl","Menu_Amis","Menu_VillageName_Score","Info_Cadeau","Info_gainWeb","Menu_Achat","Menu_Recherche2017","Info_technologie","NewHabitant"};
 
 	public static void CacherAllFenetre() {
 		foreach (string nom in Fenetres) {
@@ -29,5 +29,11 @@ public class LancerUnMenu : MonoBehaviour {
 
 		Menu_Recherche_Bt recherche = Menu.GetComponentInChildren<Menu_Recherche_Bt>();
 		if (recherche != null) recherche.actualisation_des_champs();
+		foreach (Techno_Bt techno in Menu.GetComponentsInChildren<Techno_Bt>()) {
+			if (!techno.BoutonValide) techno.actualisation_info();
+		}
+		if (Fenetre == "NewHabitant" && Quest_bt_script.Quest_current == 7) {
+			Quest_bt_script.NextQuest();
+		}
 	}
 }

@@ -58,6 +58,7 @@ public class Nombre_Habitants : MonoBehaviour {
 		villageois.lieu_direction = lieu;
 		villageois.metier = lieu;
 		villageois.moveactif = moveactif;
+		if (lieu == "poissons") villageois.directionString = "gauche";
 		hab.GetComponentInChildren<perso3>().persoRessourcesName = skin;
 
 		if (id_save == 0) {
@@ -67,6 +68,9 @@ public class Nombre_Habitants : MonoBehaviour {
 			villageois.id_save = id_save;
 		}
 		quantity++;
+		if (Quest_bt_script.Quest_current == 38 && quantity >= 10) {
+			Quest_bt_script.NextQuest();
+		}
 	}
 
 	public static void SubPoint(int n, string nom) {

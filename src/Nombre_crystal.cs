@@ -24,6 +24,9 @@ public class Nombre_crystal : MonoBehaviour {
 	public static void AddPointCrystal ( int pts ) {
 		quantity_crystal += pts;
 		PlayerPrefs.SetInt ( "crystal" , quantity_crystal );
+		if (Quest_bt_script.Quest_current == 44) {
+			Quest_bt_script.NextQuest();
+		}
 	}
 	public static void SubPointCrystal ( int pts ) {
 		quantity_crystal -= pts;

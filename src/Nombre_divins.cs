@@ -12,6 +12,9 @@ public class Nombre_divins : MonoBehaviour {
 	public static void AddPoint ( int pts = 0 ) {
 		quantity += pts;
 		PlayerPrefs.SetInt ( "divins2" , quantity );
+		if (Quest_bt_script.Quest_current == 43 && quantity >= 2000) {
+			Quest_bt_script.NextQuest();
+		}
 	}
 	public static void SubPoint ( int pts ) {
 		quantity -= pts;

@@ -68,6 +68,7 @@ public class PortailTests {
 		Assert.Equal(1, Nombre_crystal.quantity_crystal);
 		Assert.Equal(1, PlayerPrefs.GetInt("crystal"));
 		Assert.Equal("120/120\n1", Partie.Texte("TextCrystal"));
+		Assert.Equal(45, Quest_bt_script.Quest_current);
 	}
 
 	[Fact]

@@ -48,4 +48,24 @@ public class QuetesTests {
 		Partie.Jouer("tap AngelClose", "wait 2");
 		Assert.True(ange.transform.localPosition.x > 4.5f);
 	}
+
+	[Fact]
+	public void LesEtapesDuBebeDesDixVillageoisEtDesPointsDivinsAvancentSurLeurAction() {
+		Partie.Nouvelle();
+		Quest_bt_script.Quest_current = 7;
+		Partie.Jouer("tap BoutonNouveauVillageois");
+		Assert.Equal(8, Quest_bt_script.Quest_current);
+
+		Quest_bt_script.Quest_current = 38;
+		Nombre_Habitants.quantity = 9;
+		Nombre_Habitants.quantity_max = 10;
+		Nombre_nourritures.quantity = 200;
+		Partie.Jouer("tap NewHabitant");
+		Assert.Equal(39, Quest_bt_script.Quest_current);
+
+		Quest_bt_script.Quest_current = 43;
+		Nombre_divins.quantity = 1990;
+		Nombre_divins.AddPoint(10);
+		Assert.Equal(44, Quest_bt_script.Quest_current);
+	}
 }

@@ -80,6 +80,10 @@ public class RechercheTests {
 		Assert.Equal(101, Nombre_endurances.quantity);
 		Assert.Equal(25, Nombre_Habitants.FouetMaxCoup);
 		Assert.True(FleauxScript.Fleaux_Demon);
+
+		Partie.Jouer("tap BoutonTechno");
+		Assert.Equal("X0", Partie.Texte("SoldeTechno"));
+		Assert.Equal("Level : 1/3", Partie.Texte("TECHNO1/niveau"));
 	}
 
 	[Fact]
