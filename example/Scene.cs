@@ -289,7 +289,6 @@ public static class Scene {
 		Label("NumQuest2", ange, -1, 1);
 
 		Compteur<Nombre_lvlxp>("TextLvl", hud, -3);
-		O("SauvegardeScript").AddComponent<SauvegardeScript>();
 		Compteur<Nombre_bois>("TextBois", hud, -2);
 		Compteur<Nombre_pierres>("TextPierres", hud, -1);
 		Compteur<Nombre_nourritures>("TextNourritures", hud, 0);
@@ -311,6 +310,7 @@ public static class Scene {
 		GameObject bulle = Dessin("WarningBulle", hud, -10.4f, 3);
 		bulle.AddComponent<WarningBulle>();
 		TexteUI("TextWarning", bulle);
+		O("SauvegardeScript").AddComponent<SauvegardeScript>();
 
 		GameObject shop = Ouvre("Bt_Shop", hud, 6, 2, "Menu_Achat");
 		shop.AddComponent<Animator>();
@@ -352,7 +352,8 @@ public static class Scene {
 		Dessin("iconepierreLoadCystal", bat, 0, 0, "resPierre");
 		Dessin("iconecrystalLoadCystal", bat, 0.5f, 0, "CrystalNoir").GetComponent<Renderer>().enabled = false;
 		GameObject rien = Popup("Info_Rien", 3, new string[0]);
-		Achat(rien);
+		rien.AddComponent<Achat_BatScript>();
+		rien.GetComponent<Collider2D>().enabled = false;
 		TexteUI("InformationRienUI", rien);
 		Dessin("bouttonRien", rien, 0, -0.8f);
 		GameObject ressources = Popup("Menu_ressources", 6, new[] { "texttop", "TextBatAchat", "Nb_Hab", "TextPrixResstaurationRess" });
@@ -360,7 +361,7 @@ public static class Scene {
 		GameObject.Find("TextPrixResstaurationRess").GetComponent<TextMesh>().text = "x" + Nombre_Habitants.Ressources_prix;
 		Label("AddNewVillagois", Action(Popup("NewHabitant", 9, new string[0]), "NewHabitant", Nombre_Habitants.PrixNewVillageois).gameObject);
 		GameObject portail = Popup("Info_Portail", 12, new[] { "TextPortail", "TextPortail2" });
-		Action(Bouton("RecoltePortail", portail, 0, -0.6f), "RecoltePortail", 0);
+		Action(portail, "RecoltePortail", 0);
 		O("Portail_Particules", portail, 0, 0.6f).AddComponent<ParticleSystem>();
 		Popup("Info_lvl", 15, new[] { "textlvl", "textxp", "textgem", "textInfolvl1" });
 		GameObject amis = Popup("Menu_Amis", 18, new[] { "titreAmis", "titreAmis1", "TextDemande", "TextDemande1", "textamisress", "NewGoldPart" });
@@ -456,6 +457,7 @@ public static class Scene {
 		Batiment("Champble", "Champble", -7.6f, 3);
 		Batiment("Coffre_Anim", "Cadeau", -20, 4, 0);
 		Batiment("Classement", "Menu_VillageName_Score", 0.6f, 4.2f, 0);
+		Batiment("Feu", "rienfeu", -9.2f, 3, 0);
 		Batiment("Ruines", "rien", 10.4f, 3, 0).GetComponent<Zone_BatimentsScript>().message = "Maison des # amis";
 
 		GameObject fleaux = O("EVENT_FLEAUX", null, 0, 4);

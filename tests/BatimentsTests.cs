@@ -66,6 +66,8 @@ public class BatimentsTests {
 
 		Partie.Jouer("tap Portail");
 		Assert.Equal(TextManager.GetText("FontaineMessage1"), info.text);
+		Assert.False(EngineHost.Tap(GameObject.Find("Info_Rien")));
+		Assert.Equal(0, GameObject.Find("Portail").GetComponent<Zone_BatimentsScript>().lvl_bat);
 
 		Partie.Jouer("tap Champble");
 		Assert.Equal(TextManager.GetText("blerequis"), info.text);
@@ -73,6 +75,9 @@ public class BatimentsTests {
 		Partie.Jouer("tap Ruines");
 		Assert.Equal(GameObject.Find("Ruines").transform.position.x - 2, GameObject.Find("Info_Rien").transform.position.x);
 		Assert.Equal(TextManager.GetText("FriendsHouse"), info.text);
+
+		Partie.Jouer("tap Feu");
+		Assert.Equal(GameObject.Find("Feu").transform.position.x, GameObject.Find("Info_Rien").transform.position.x);
 	}
 
 	[Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -21,6 +22,8 @@ public class DemarrageTests {
 		Assert.Equal("Kristy", PlayerPrefs.GetString("VillageoisArray:String:10"));
 		Assert.Equal(81, PlayerPrefs.GetInt("bois"));
 		Assert.Empty(EngineHost.Exceptions);
+		Partie.Jouer("wait 5");
+		Assert.True(GameObject.Find("WarningBulle").transform.localPosition.x > -6f);
 	}
 
 	[Fact]
@@ -40,6 +43,7 @@ public class DemarrageTests {
 		Assert.Equal(20, Nombre_Habitants.SacMax);
 		Assert.Equal(60, Nombre_endurances.quantity);
 		Assert.Equal(10, Nombre_gold.coins);
+		Assert.Empty(EngineHost.Exceptions);
 	}
 
 	[Fact]
@@ -61,5 +65,22 @@ public class DemarrageTests {
 		Assert.Equal(Color.red, GameObject.Find("TextBois").renderer.material.color);
 		Assert.Equal("level : 1", Partie.Texte("textlvl"));
 		Assert.True(GameObject.Find("Info_lvl").transform.position.y > -9);
+	}
+
+	[Fact]
+	public void UnSystemeFrancaisCommenceUnePartieEnFrancais() {
+		string langue = Environment.GetEnvironmentVariable("LANG");
+		Environment.SetEnvironmentVariable("LANG", "fr_FR.UTF-8");
+		CultureInfo.CurrentCulture = new CultureInfo("fr-FR");
+		try {
+			Partie.Nouvelle();
+			Partie.Jouer("wait 8", "tap Kristy");
+			Assert.Empty(EngineHost.Exceptions);
+			Assert.Equal(3, Nombre_Habitants.quantity);
+			Assert.Contains(" Ans\n", Partie.Texte("info_perso_menu2"));
+		} finally {
+			Environment.SetEnvironmentVariable("LANG", langue);
+			CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		}
 	}
 }

@@ -82,7 +82,7 @@ public class InterfaceTests {
 		Assert.Equal("Mouton2", mouton.GetComponentInChildren<perso3>().persoRessourcesName);
 
 		Partie.Jouer("tap DemonGirl");
-		Assert.Equal((Color)BoutonScriptMenu.hexColor(137, 177, 255, 255), GameObject.Find("DemonGirl").renderer.material.color);
+		Assert.Equal(Color.white, GameObject.Find("DemonGirl").renderer.material.color);
 		Partie.Jouer("wait 0.2");
 		Assert.NotEqual(new Vector3(0, 0, -10), GameObject.Find("Camera").transform.localPosition);
 		Partie.Jouer("wait 1");

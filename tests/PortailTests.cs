@@ -64,17 +64,20 @@ public class PortailTests {
 		Partie.Jouer("wait 1", "tap Portail");
 		Assert.Equal(GameObject.Find("Camera").transform.position.y, GameObject.Find("Info_Portail").transform.position.y);
 
-		Partie.Jouer("tap RecoltePortail", "wait 0.1");
+		Partie.Jouer("tap Info_Portail", "wait 0.1");
 		Assert.Equal(1, Nombre_crystal.quantity_crystal);
 		Assert.Equal(1, PlayerPrefs.GetInt("crystal"));
 		Assert.Equal("120/120\n1", Partie.Texte("TextCrystal"));
 		Assert.Equal(45, Quest_bt_script.Quest_current);
+
+		Partie.Jouer("tap Portail", "tap Info_Portail");
+		Assert.Equal(2, Nombre_crystal.quantity_crystal);
 	}
 
 	[Fact]
 	public void UnPortailPasPleinNeDonneRien() {
 		OuvrirLePortail(119);
-		Partie.Jouer("wait 1", "tap Portail", "tap RecoltePortail");
+		Partie.Jouer("wait 1", "tap Portail", "tap Info_Portail");
 
 		Assert.Equal(0, Nombre_crystal.quantity_crystal);
 		Assert.Equal(119, Nombre_crystal.quantity);
