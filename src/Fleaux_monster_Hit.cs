@@ -71,15 +71,15 @@ public class Fleaux_monster_Hit : MonoBehaviour
     private void OnMouseUp()
     {
         int lvlQTE = 5;
+        // Cost runs from lvl*5 to lvl*10-1, so level 3 costs 15 to 29 points; a hit needs the
+        // points to pay it.
+        int num = UnityEngine.Random.Range(Nombre_lvlxp.lvl * lvlQTE, Nombre_lvlxp.lvl * lvlQTE * 2);
 
-        if (Nombre_divins.quantity > Nombre_lvlxp.lvl)
+        if (Nombre_divins.quantity >= num)
         {
             Vector3 position = new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z + 0.5f);
             SpecialEffectsHelper.Instance.HIT_MONSTERF(position);
             SoundEffectsHelper.Instance.MakeRockDownSound();
-            // Cost runs from lvl*5 to lvl*10-1, so level 3 costs 15 to 29 points. The check above
-            // only requires more than lvl points.
-            int num = UnityEngine.Random.Range(Nombre_lvlxp.lvl * lvlQTE, Nombre_lvlxp.lvl * lvlQTE * 2);
             Nombre_divins.SubPoint(num);
             Vector3 position2 = new Vector3(this.transform.position.x + 0.5f, base.transform.position.y, this.transform.position.z + 0.5f);
             SpecialEffectsHelper.Instance.Animation_Enerv(position2, base.transform, "MoinsDivinMonster", num);

@@ -107,27 +107,27 @@ public class HotelVilleScript : MonoBehaviour {
 						int netat =  ((Nombre_crystal.quantity*100)/Nombre_crystal.quantity_max);
 						if (netat>0 && netat<25)
 						{
-							// Sac_conso holds the stock before the cost, so going to rest depends
-							// on it being already negative.
-							Sac_conso=Nombre_nourritures.quantity;
+							// Sac_conso holds the stock left after the cost: a stock that can't pay
+							// sends the villager to rest.
+							Sac_conso=Nombre_nourritures.quantity-Sac_stock;
 							Nombre_nourritures.SubPoint(Sac_stock);
 							SpecialEffectsHelper.Instance.Animation_Enerv (transform.position, transform, "MoinsNourriture", Sac_stock);
 						}
 						if (netat>24 && netat<50)
 						{
-							Sac_conso=Nombre_bois.quantity;
+							Sac_conso=Nombre_bois.quantity-Sac_stock;
 							Nombre_bois.SubPoint(Sac_stock);
 							SpecialEffectsHelper.Instance.Animation_Enerv (transform.position, transform, "MoinsBois", Sac_stock);
 						}
 						if (netat>49 && netat<75)
 						{
-							Sac_conso=Nombre_pierres.quantity;
+							Sac_conso=Nombre_pierres.quantity-Sac_stock;
 							Nombre_pierres.SubPoint(Sac_stock);
 							SpecialEffectsHelper.Instance.Animation_Enerv (transform.position, transform, "MoinsPierre", Sac_stock);
 						}
 						if (netat>74)
 						{
-							Sac_conso=Nombre_divins.quantity;
+							Sac_conso=Nombre_divins.quantity-Sac_stock;
 							Nombre_divins.SubPoint(Sac_stock);
 							SpecialEffectsHelper.Instance.Animation_Enerv (transform.position, transform, "MoinsDivin", Sac_stock);
 						}

@@ -40,8 +40,8 @@ public class Nombre_endurances : MonoBehaviour {
         GameObject.Find("Bt_Shop").GetComponent<Animator>().speed = 0;
         GameObject.Find("AchatEndurance").GetComponent<Animator>().speed = 0;
 
-        // Only a result of exactly 1 stops the sleep effect.
-        if (quantity == 1) {
+        // Any stamina left stops the sleep effect.
+        if (quantity > 0) {
             GameObject sleepGameobject = GameObject.Find("Sleep_effect");
             sleepGameobject.particleEmitter.emit = false;
         }

@@ -379,7 +379,7 @@ public class Quest_bt_script : MonoBehaviour
         string key_quest = "IdQuest"+ IdQuest;
         Debug.Log("IDQUEST TEXT "+ key_quest);
         this.text_temp_quest =(TextManager.GetText(key_quest)).Replace("#","\n");
-        if(IdQuest == 10)
+        if(IdQuest == 10 && nouvelleEtape)
         {
             Nombre_divins.quantity = 80;
             Nombre_divins.AddPoint(0);
@@ -392,7 +392,7 @@ public class Quest_bt_script : MonoBehaviour
         {
             // This raises the total to a floor of 80, so a player who spent the step 10 grant can
             // still try the power.
-            if (Nombre_divins.quantity < 80)
+            if (Nombre_divins.quantity < 80 && nouvelleEtape)
             {
                 Nombre_divins.quantity = 80;
                 Nombre_divins.AddPoint(0);
@@ -406,7 +406,7 @@ public class Quest_bt_script : MonoBehaviour
         }
         else if (IdQuest == 15)
         {
-            if (Nombre_divins.quantity < 80)
+            if (Nombre_divins.quantity < 80 && nouvelleEtape)
             {
                 Nombre_divins.quantity = 80;
                 Nombre_divins.AddPoint(0);
@@ -429,8 +429,8 @@ public class Quest_bt_script : MonoBehaviour
             scriptArbre.ressources_dispo = -1;
             scriptArbre.animation_arbre();
             SpecialEffectsHelper.Instance.F_LightEffect(ZonePtsDivins.transform.position, ZonePtsDivins.transform);
-            Nombre_divins.AddPoint(90);
-            if (Nombre_divins.quantity > 150) Nombre_divins.quantity = 150;
+            if (nouvelleEtape) Nombre_divins.AddPoint(90);
+            if (nouvelleEtape && Nombre_divins.quantity > 150) Nombre_divins.quantity = 150;
         }
         else if (IdQuest == 19)
         {
@@ -445,7 +445,7 @@ public class Quest_bt_script : MonoBehaviour
                 Nombre_Habitants.New_Villageois("Fairy", "Fairy", 6, 0.7f, 30, 100, 0f, 0f, "repos", 0, 0);
             }
         }
-        else if (IdQuest == 20)
+        else if (IdQuest == 20 && nouvelleEtape)
         {
             GameObject fl = GameObject.Find("EVENT_FLEAUX");
             FleauxScript sfl = fl.gameObject.GetComponent<FleauxScript>();
@@ -510,14 +510,14 @@ public class Quest_bt_script : MonoBehaviour
         }
         else if (IdQuest == 33)
         {
-            if (Nombre_divins.quantity < 100)
+            if (Nombre_divins.quantity < 100 && nouvelleEtape)
             {
                 Nombre_divins.AddPoint(100);
             }
         }
         else if (IdQuest == 34)
         {
-            if (Nombre_divins.quantity < 100)
+            if (Nombre_divins.quantity < 100 && nouvelleEtape)
             {
                 Nombre_divins.AddPoint(150);
             }
@@ -572,7 +572,7 @@ public class Quest_bt_script : MonoBehaviour
         {
             ImgAngel.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("angeltranspe");
             ImgAngel.transform.localPosition = new Vector3(-1f, -2.2f, 8f);
-            updateQuestTextF();
+            GameObject.Find("TextQuest2017").transform.GetComponent<Text>().text = text_temp_quest;
         }
 		}
 		
@@ -598,6 +598,7 @@ public class Quest_bt_script : MonoBehaviour
     }
 
     Vector3 myposOK;
+    bool nouvelleEtape;
     string backIn = "";
     public bool Angelclose = false;
 
@@ -668,10 +669,11 @@ public class Quest_bt_script : MonoBehaviour
                 }
                 GameObject.Find("NumQuest").GetComponent<TextMesh>().text = "" + Quest_current;
                 GameObject.Find("NumQuest2").GetComponent<TextMesh>().text = "" + Quest_current;
-                // The step is saved as soon as it changes, so rewards granted in the branches
-                // below can be granted again after a reload only where their own guards (a Find
-                // returning null, a quantity threshold) allow it.
+                // The step is saved as soon as it changes. Its points and rain are granted once, by
+                // the quest panel on a finished step; a reload restores only the step's state (the
+                // fallen tree, the fire, a missing helper).
                 PlayerPrefs.SetInt("QuestID", Quest_current);
+                nouvelleEtape = IdQuest != -1 && whois != "Demon";
                 // IdQuest must be assigned before updateQuestTextF, because the text and reward
                 // branches read IdQuest and would otherwise run the previous step's rewards again.
                 IdQuest = Quest_current;

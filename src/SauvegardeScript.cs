@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class SauvegardeScript : MonoBehaviour {
 
@@ -124,7 +125,7 @@ public class SauvegardeScript : MonoBehaviour {
 
                 GameObject.Find("textcadeau").GetComponent<TextMesh>().text = TextManager.GetText("GiftNina").Replace('#', '\n');
             }
-            int cadeauposition = UnityEngine.Random.Range(1, 9);
+            int cadeauposition = UnityEngine.Random.Range(1, 10);
             Vector3 positioncadeau = new Vector3(0, 0, 0);
             if ( cadeauposition == 1 ) { positioncadeau = new Vector3(-0.35f, -1.65f, 0); }
             else if ( cadeauposition == 2 ) { positioncadeau = new Vector3(-8.6f, 0.9f, 0f); }
@@ -437,11 +438,11 @@ public class SauvegardeScript : MonoBehaviour {
         savhabtemp[0] = habscripttemp.nom;
         savhabtemp[1] = habscripttemp.GetComponentInChildren<perso3>().persoRessourcesName;
         savhabtemp[2] = string.Empty+habscripttemp.SacMax;
-        savhabtemp[3] = string.Empty+habscripttemp.speed;
+        savhabtemp[3] = string.Empty+habscripttemp.speed.ToString(CultureInfo.InvariantCulture);
         savhabtemp[4] = string.Empty+habscripttemp.age;
         savhabtemp[5] = string.Empty+habscripttemp.vie;
-        savhabtemp[6] = string.Empty+habscripttemp.transform.position.x;
-        savhabtemp[7] = string.Empty+habscripttemp.transform.position.y;
+        savhabtemp[6] = string.Empty+habscripttemp.transform.position.x.ToString(CultureInfo.InvariantCulture);
+        savhabtemp[7] = string.Empty+habscripttemp.transform.position.y.ToString(CultureInfo.InvariantCulture);
         savhabtemp[8] = string.Empty+habscripttemp.lieu_direction;
         savhabtemp[9] = string.Empty + habscripttemp.moveactif;
         savhabtemp[10] = string.Empty + habscripttemp.id_save;
@@ -456,7 +457,7 @@ public class SauvegardeScript : MonoBehaviour {
         for (int i = 1; i < 100; i++)
         {
             if (PlayerPrefs.HasKey("VillageoisArray:String:L:" + i) == false && 
-                i != 11 && i != 21 && i != 31 && i != 41 && i != 51 && i != 61 && i != 71)
+                i != 11 && i != 21 && i != 31 && i != 41 && i != 51 && i != 61 && i != 71 && i != 81 && i != 91)
             {
                 //le chiffre est correct, ca peut etre un nouveau chiffre
                 id_Villagois = i;
@@ -483,11 +484,11 @@ public class SauvegardeScript : MonoBehaviour {
         String VillagoisYmg = PlayerPrefs.GetString("VillageoisArray:String:" + keyid + "1");
         String VillagoesSacMax = PlayerPrefs.GetString("VillageoisArray:String:" + keyid + "2");
         int Sacmax = int.Parse(VillagoesSacMax);
-        float VillagoisVitesse = float.Parse(PlayerPrefs.GetString("VillageoisArray:String:" + keyid + "3"));
+        float VillagoisVitesse = float.Parse(PlayerPrefs.GetString("VillageoisArray:String:" + keyid + "3"), CultureInfo.InvariantCulture);
         int VillagoisAge = int.Parse(PlayerPrefs.GetString("VillageoisArray:String:" + keyid + "4"));
         int VillagoisVieMax = int.Parse(PlayerPrefs.GetString("VillageoisArray:String:" + keyid + "5"));
-        float VillagoisPosX = float.Parse(PlayerPrefs.GetString("VillageoisArray:String:" + keyid + "6"));
-        float VillagoisPosY = float.Parse(PlayerPrefs.GetString("VillageoisArray:String:" + keyid + "7"));
+        float VillagoisPosX = float.Parse(PlayerPrefs.GetString("VillageoisArray:String:" + keyid + "6"), CultureInfo.InvariantCulture);
+        float VillagoisPosY = float.Parse(PlayerPrefs.GetString("VillageoisArray:String:" + keyid + "7"), CultureInfo.InvariantCulture);
         String VillagoisLocation = PlayerPrefs.GetString("VillageoisArray:String:" + keyid + "8");
         int moveactifsave = int.Parse(PlayerPrefs.GetString("VillageoisArray:String:" + keyid + "9"));
         int idsaveint = int.Parse(keyid);
@@ -507,7 +508,7 @@ public class SauvegardeScript : MonoBehaviour {
                 TimeSpan difference = oldDate1.Subtract(currentDate);
                 float sec = difference.Seconds + 60;
                 secondsS = sec.ToString("00");
-                int min = difference.Minutes + (int)intervalbonus - 1;
+                int min = (int)difference.TotalMinutes + (int)intervalbonus - 1;
                 TimerEndurance = string.Empty +min + ":" + secondsS;
 
                 if (min < 0)

@@ -224,7 +224,7 @@ public class ScriptVillageois : MonoBehaviour {
 			// id_save of -1 is set by Check_vie on death; the object is removed and the rest of
 			// the step is skipped.
 			if(id_save == -1){
-				Destroy(gameObject.transform);
+				Destroy(gameObject);
 				Debug.Log("TRY DO DESTROY "+nom);
 				DestroyImmediate(gameObject);
 				return;
@@ -412,7 +412,7 @@ public class ScriptVillageois : MonoBehaviour {
 						// Integer percentage of the crystal store, e.g. 30 of 120 gives 25, shown
 						// as "bois". A quantity_max of zero would throw here.
 						int temp_pourcent = (Nombre_crystal.quantity * 100) / Nombre_crystal.quantity_max;
-						Sac = Sac-ressources_Amount;
+						int verse = Mathf.Min(Sac, ressources_Amount); Sac = Sac-verse;
 
 
 						Vector3 anim_position = new Vector3(transform.position.x,transform.position.y+0.8f,transform.position.z -0.1f);
@@ -429,7 +429,7 @@ public class ScriptVillageois : MonoBehaviour {
 						if(temp_pourcent > 74){//divins
 							SpecialEffectsHelper.Instance.Animation_GainRessource (anim_position, transform, "divins",0);
 						}
-						Nombre_crystal.AddPoint (ressources_Amount);
+						Nombre_crystal.AddPoint (verse);
 
 					}else if(Sac < 1){
 						goto_direction("hoteldeville");

@@ -301,7 +301,8 @@ public class SpecialEffectsHelper : MonoBehaviour {
     }
 
     public void F_LightEffect(Vector3 position,Transform objperso = null) {
-         shotTransform = Instantiate(LightEffect, position, Quaternion.identity) as Transform;
+         shotTransform = (Instantiate(LightEffect, position, Quaternion.identity) as ParticleSystem).transform;
+         shotTransform.parent = objperso;
     }
 	 public void F_QUESTOK(Vector3 position) {
         instantiate(QUESTOK, position);

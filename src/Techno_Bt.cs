@@ -153,9 +153,9 @@ public class Techno_Bt : MonoBehaviour {
 		// The sound plays before any early return, so ignored clicks still make it.
 		SoundEffectsHelper.Instance.MakeClicSound ();
 
-		// On a validation button niveau_actuel holds only the level read by its previous purchase
-		// click, compared with its own niveau_max.
-		if (niveau_actuel==niveau_max){return;}
+		// A research button at its max opens nothing; a validation button checks the level of the
+		// research it buys below.
+		if (!BoutonValide && niveau_actuel==niveau_max){return;}
 		//bug it responds without being activated
 		if (!GetComponent<Renderer>().enabled){return;}
 
@@ -211,7 +211,6 @@ public class Techno_Bt : MonoBehaviour {
 						SpecialEffectsHelper.Instance.Star(new Vector3(transform.position.x,transform.position.y,transform.position.z));
 						PlayerPrefs.SetInt(id_Recherche,niveau_actuel+1);
 						scriptref_actualisation.actualisation_info();
-						Nombre_Habitants.SacMax=Nombre_Habitants.SacMax+5;
 						SoundEffectsHelper.Instance.MakeBuildingSoundfini();
 					}
 					else{ Vector3 posi=new Vector3(transform.position.x,transform.position.y,transform.position.z); SpecialEffectsHelper.Instance.Sad(posi);}
@@ -224,7 +223,6 @@ public class Techno_Bt : MonoBehaviour {
 						SpecialEffectsHelper.Instance.Star(new Vector3(transform.position.x,transform.position.y,transform.position.z));
 						PlayerPrefs.SetInt(id_Recherche,niveau_actuel+1);
 						scriptref_actualisation.actualisation_info();
-						Nombre_Habitants.Vitesse=Nombre_Habitants.Vitesse+0.2f;
 						SoundEffectsHelper.Instance.MakeBuildingSoundfini();
 					}
 					else{ Vector3 posi=new Vector3(transform.position.x,transform.position.y,transform.position.z); SpecialEffectsHelper.Instance.Sad(posi);}
@@ -232,7 +230,7 @@ public class Techno_Bt : MonoBehaviour {
 				if (id_Recherche=="id3"){
 					//si on gagne un niveau 
 					niveau_actuel=PlayerPrefs.GetInt(scriptref_actualisation.id_Recherche);
-					prixactuel=((niveau_actuel+1)*2)*Coef_prix;
+					prixactuel=((niveau_actuel+1)*2)*scriptref_actualisation.Coef_prix;
 					if(Nombre_lvlxp.Pts_techno>=prixactuel && niveau_actuel<scriptref_actualisation.niveau_max){
 						//actualise pour avoir les bonus sur les ressources en temp et en jeux 
 						int  temp=niveau_actuel+1;
@@ -296,7 +294,6 @@ public class Techno_Bt : MonoBehaviour {
 						SpecialEffectsHelper.Instance.Star(new Vector3(transform.position.x,transform.position.y,transform.position.z));
 						PlayerPrefs.SetInt(id_Recherche,niveau_actuel+1);
 						scriptref_actualisation.actualisation_info();
-						Nombre_Habitants.EsperanceVie=Nombre_Habitants.EsperanceVie+5;
 						SoundEffectsHelper.Instance.MakeBuildingSoundfini();
 					}
 					else{ Vector3 posi=new Vector3(transform.position.x,transform.position.y,transform.position.z); SpecialEffectsHelper.Instance.Sad(posi);}

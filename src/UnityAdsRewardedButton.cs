@@ -9,11 +9,7 @@ public class UnityAdsRewardedButton : MonoBehaviour
     void Start()
     {
         
-        // This local shadows the public gameId field, so only the literal assigned below is used.
-        string gameId = null;
         bool testMode = false;
-
-        gameId = "YOUR_UNITY_ADS_GAME_ID";
 
         // Checks run in this order and each returns early, so Initialize is skipped once ads are
         // already initialized.

@@ -67,6 +67,7 @@ public class bt_next_techno : MonoBehaviour {
 		}
 		
 		TECHNO2.transform.renderer.enabled = true;
+		TECHNO2.collider2D.enabled = true;
 		foreach (Transform child in TECHNO2.transform)
 		{
             if(child.name!="OMBRE_EST_VOUS"){
@@ -75,6 +76,7 @@ public class bt_next_techno : MonoBehaviour {
 		}
 		
 		TECHNO3.transform.renderer.enabled = true;
+		TECHNO3.collider2D.enabled = true;
 		foreach (Transform child in TECHNO3.transform)
 		{
             if(child.name!="OMBRE_EST_VOUS"){
@@ -99,6 +101,7 @@ public class bt_next_techno : MonoBehaviour {
 		
 		TECHNO2.gameObject.GetComponent<Techno_Bt>().desactive_validation();
 		TECHNO2.transform.renderer.enabled = false;
+		TECHNO2.collider2D.enabled = false;
 		foreach (Transform child in TECHNO2.transform)
 		{
     		child.transform.renderer.enabled=false;
@@ -106,6 +109,7 @@ public class bt_next_techno : MonoBehaviour {
 		
 		TECHNO3.gameObject.GetComponent<Techno_Bt>().desactive_validation();
 		TECHNO3.transform.renderer.enabled = false;
+		TECHNO3.collider2D.enabled = false;
 		foreach (Transform child in TECHNO3.transform)
 		{
     		child.transform.renderer.enabled=false;

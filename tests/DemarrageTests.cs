@@ -78,6 +78,12 @@ public class DemarrageTests {
 			Assert.Empty(EngineHost.Exceptions);
 			Assert.Equal(3, Nombre_Habitants.quantity);
 			Assert.Contains(" Ans\n", Partie.Texte("info_perso_menu2"));
+
+			CultureInfo.CurrentCulture = new CultureInfo("fr-FR");
+			SauvegardeScript.SaveGameObject_Hab(GameObject.Find("Kristy"));
+			Assert.Equal("1.5", PlayerPrefs.GetString("VillageoisArray:String:13"));
+			SauvegardeScript.chargement_des_villageois();
+			Assert.Equal(6, Nombre_Habitants.quantity);
 		} finally {
 			Environment.SetEnvironmentVariable("LANG", langue);
 			CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;

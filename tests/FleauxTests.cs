@@ -184,6 +184,10 @@ public class FleauxTests {
 		Assert.Equal(1, Nombre_divins.quantity);
 		Assert.Equal(place, GameObject.Find("Monstre").transform.position);
 		Assert.Equal(TextManager.GetText("FleauxMonsterneeddivin"), WarningBulle.texto);
+
+		Nombre_divins.quantity = 4;
+		Partie.Jouer("tap Monstre");
+		Assert.Equal(4, Nombre_divins.quantity);
 	}
 
 	[Fact]

@@ -18,6 +18,14 @@ public class InterfaceTests {
 		Thread.Sleep(1100);
 		Partie.Jouer("wait 0.1");
 		Assert.Matches("^[0-9]+:[0-9]{2}$", Partie.Texte("TextEnergie"));
+
+		Nombre_endurances.SubPoint(0);
+		Assert.True(GameObject.Find("Sleep_effect").particleEmitter.emit);
+		PlayerPrefs.SetString("sysString", DateTime.Now.AddMinutes(-9).ToBinary().ToString());
+		Thread.Sleep(1100);
+		Partie.Jouer("wait 0.1");
+		Assert.Equal(2, Nombre_endurances.quantity);
+		Assert.False(GameObject.Find("Sleep_effect").particleEmitter.emit);
 	}
 
 	[Fact]

@@ -40,6 +40,30 @@ public class QuetesTests {
 	}
 
 	[Fact]
+	public void UneRecompenseDEtapeNeSeDonneQuUneFois() {
+		Partie.Nouvelle();
+		Partie.Jouer("wait 0.1");
+		Quest_bt_script.Quest_current = 16;
+		Partie.Jouer("wait 0.1");
+		Assert.Equal(110, Nombre_divins.quantity);
+		Partie.Jouer("tap Quest", "wait 0.1");
+		Assert.Equal(110, Nombre_divins.quantity);
+
+		Nombre_divins.SubPoint(100);
+		Partie.Relancer();
+		Partie.Jouer("wait 0.1");
+		Assert.Equal(10, Nombre_divins.quantity);
+		Assert.Equal(0, GameObject.Find("Arbre0").GetComponent<ArbreScript>().ressources_dispo);
+
+		Quest_bt_script.Quest_current = 20;
+		Partie.Jouer("wait 0.1");
+		Assert.Equal("pluie", FleauxScript.Fleaux_current);
+		Partie.Relancer();
+		Partie.Jouer("wait 0.1");
+		Assert.Equal("", FleauxScript.Fleaux_current);
+	}
+
+	[Fact]
 	public void LaDemoiselleDeLaQueteSeMontreEtSeCache() {
 		Partie.Nouvelle();
 		GameObject ange = GameObject.Find("AngelInfo");

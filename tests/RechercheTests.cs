@@ -118,6 +118,28 @@ public class RechercheTests {
 	}
 
 	[Fact]
+	public void LAncienPanneauAppliqueChaqueNiveauUneFoisAuPrixDeSaRecherche() {
+		Partie.Nouvelle();
+		Nombre_lvlxp.Pts_techno = 40;
+		PlayerPrefs.SetInt("id0", 3);
+		GameObject.Find("TECHNO1").GetComponent<Techno_Bt>().niveau_max = 5;
+		Partie.Jouer("tap BoutonTechno", "tap TECHNO1", "tap ZoneValidation1/boutonmetier", "tap TECHNO1", "tap ZoneValidation1/boutonmetier");
+		Assert.Equal(5, PlayerPrefs.GetInt("id0"));
+		Assert.Equal(22, Nombre_lvlxp.Pts_techno);
+
+		Partie.Jouer("tap TECHNO2", "tap ZoneValidation2/boutonmetier", "tap TECHNO3", "tap ZoneValidation3/boutonmetier",
+			"tap bt_next", "tap TECHNO5", "tap ZoneValidation5/boutonmetier");
+		Assert.Equal(15, Nombre_Habitants.SacMax);
+		Assert.Equal(1.2f, Nombre_Habitants.Vitesse, 3);
+		Assert.Equal(70, Nombre_Habitants.EsperanceVie);
+
+		GameObject.Find("TECHNO4").GetComponent<Techno_Bt>().Coef_prix = 3;
+		Partie.Jouer("tap TECHNO4", "tap ZoneValidation4/boutonmetier");
+		Assert.Equal(1, PlayerPrefs.GetInt("id3"));
+		Assert.Equal(10, Nombre_lvlxp.Pts_techno);
+	}
+
+	[Fact]
 	public void LAncienPanneauRefuseSansPointsEtAuNiveauMax() {
 		Partie.Nouvelle();
 		Nombre_lvlxp.Pts_techno = 1;
@@ -142,6 +164,7 @@ public class RechercheTests {
 
 		Partie.Jouer("tap bt_next");
 		Assert.False(Visible("TECHNO1") || Touchable("TECHNO1"));
+		Assert.False(Touchable("TECHNO2") || Touchable("TECHNO3"));
 		Assert.True(Visible("TECHNO4") && Touchable("TECHNO4") && Visible("TECHNO5"));
 		Assert.True(Visible("bt_previous"));
 		Assert.False(Visible("bt_next"));
@@ -152,6 +175,7 @@ public class RechercheTests {
 
 		Partie.Jouer("tap bt_previous");
 		Assert.True(Visible("TECHNO1") && Touchable("TECHNO1"));
+		Assert.True(Touchable("TECHNO2") && Touchable("TECHNO3"));
 		Assert.False(Visible("TECHNO4") || Touchable("TECHNO4"));
 	}
 }
