@@ -44,13 +44,13 @@ public class BoutonScriptMenu : MonoBehaviour {
         if (pos == 0)
         {
             position_icone = 0;
-            target = new Vector3(base.transform.localPosition.x, -4, base.transform.localPosition.z);
+            target = new Vector3(transform.localPosition.x, -4, transform.localPosition.z);
         }
         if (pos == 1)
         {
             position_icone = 1;
        
-            target = new Vector3(base.transform.localPosition.x, position_topY, base.transform.localPosition.z);
+            target = new Vector3(transform.localPosition.x, position_topY, transform.localPosition.z);
         }
       
     
@@ -61,9 +61,9 @@ public class BoutonScriptMenu : MonoBehaviour {
 
        if (moving > 0)
         {
-            base.transform.localPosition = Vector3.SmoothDamp(base.transform.localPosition, target, ref velocity, smoothTime);
+            transform.localPosition = Vector3.SmoothDamp(transform.localPosition, target, ref velocity, smoothTime);
             // Arrival is judged on y to the hundredth: -2.496 and -2.5 both round to -250.
-            if (Mathf.RoundToInt(base.transform.localPosition.y * 100) == Mathf.RoundToInt(target.y * 100))
+            if (Mathf.RoundToInt(transform.localPosition.y * 100) == Mathf.RoundToInt(target.y * 100))
             {
                 if (moving == 2) { moving = 1; placement_icone(position_futur); }
                 else
@@ -80,7 +80,7 @@ public class BoutonScriptMenu : MonoBehaviour {
 	}
 	
 	 void OnMouseUp() {
-		 MenuScript metier= base.gameObject.GetComponentInParent<MenuScript>();
+		 MenuScript metier= gameObject.GetComponentInParent<MenuScript>();
 		 metier.change_metier(metier_bouton);
 
 	 }

@@ -38,12 +38,6 @@ public class Menu_Recherche_Bt : MonoBehaviour
     private string[] RechercheID9 = new string[6] { "id9", "SpellReloadRess", "+", "RechercheSpellReloadRess", "0", "4" };
     private string[] RechercheID10 = new string[6] { "id10", "SpellXp", "+", "RechercheSpellXp", "1", "7" };
 
-    public Menu_Recherche_Bt()
-    {
-
-    }
-
-
     void Start()
     {
     }
@@ -188,8 +182,8 @@ public class Menu_Recherche_Bt : MonoBehaviour
         }
 
         // verif du niveau de recherche minimum requis pour cette recherche
-        int nb_prix = int.Parse(RechercheIDSelect[4]);
-        if (PlayerRechercheNiv < nb_prix)
+        int niveau_requis = int.Parse(RechercheIDSelect[4]);
+        if (PlayerRechercheNiv < niveau_requis)
         {
             PrixText.GetComponent<Text>().text = TextManager.GetText("NeedUpTheRecherche");
             PrixText.GetComponent<Text>().color = Color.red;
