@@ -40,8 +40,8 @@ public class Achat_BatScript : MonoBehaviour {
 			if(Nombre_bois.quantity>=prixBois && Nombre_divins.quantity>=prixPierre)
 			{
 				Nombre_bois.SubPoint (prixBois);Nombre_divins.SubPoint(prixPierre);
-				Zone_BatimentsScript shvs_scrp = Batiments_selected.gameObject.GetComponent<Zone_BatimentsScript>();
-				shvs_scrp.build_Accord ();
+				Zone_BatimentsScript script_batiment = Batiments_selected.gameObject.GetComponent<Zone_BatimentsScript>();
+				script_batiment.build_Accord ();
 				// A bought button is moved to y = -5, out of view, which prevents a second
 				// purchase.
 				transform.position = new Vector3(transform.position.x,-5,transform.position.z);
@@ -60,8 +60,8 @@ public class Achat_BatScript : MonoBehaviour {
 			if(Nombre_crystal.quantity>=prixBois && Nombre_divins.quantity>=prixPierre)
 			{
 				Nombre_crystal.SubPoint (prixBois);Nombre_divins.SubPoint(prixPierre);
-				Zone_BatimentsScript shvs_scrp = Batiments_selected.gameObject.GetComponent<Zone_BatimentsScript>();
-				shvs_scrp.build_Accord ();
+				Zone_BatimentsScript script_batiment = Batiments_selected.gameObject.GetComponent<Zone_BatimentsScript>();
+				script_batiment.build_Accord ();
 				transform.position = new Vector3(transform.position.x,-5,transform.position.z);
 			}
 			else
@@ -78,8 +78,8 @@ public class Achat_BatScript : MonoBehaviour {
 			if(Nombre_crystal.quantity_crystal>=prixCrystal)
 			{
 				Nombre_crystal.SubPointCrystal (prixCrystal);
-				Zone_BatimentsScript shvs_scrp = Batiments_selected.gameObject.GetComponent<Zone_BatimentsScript>();
-				shvs_scrp.build_Accord ();
+				Zone_BatimentsScript script_batiment = Batiments_selected.gameObject.GetComponent<Zone_BatimentsScript>();
+				script_batiment.build_Accord ();
 				transform.position = new Vector3(transform.position.x,-5,transform.position.z);
 			}
 			else
@@ -97,8 +97,8 @@ public class Achat_BatScript : MonoBehaviour {
 			if(Nombre_bois.quantity>=prixBois && Nombre_pierres.quantity>=prixPierre)
 			{
 				Nombre_bois.SubPoint (prixBois);Nombre_pierres.SubPoint (prixPierre);
-				Zone_BatimentsScript shvs_scrp = Batiments_selected.gameObject.GetComponent<Zone_BatimentsScript>();
-				shvs_scrp.build_Accord ();
+				Zone_BatimentsScript script_batiment = Batiments_selected.gameObject.GetComponent<Zone_BatimentsScript>();
+				script_batiment.build_Accord ();
 				transform.position = new Vector3(transform.position.x,-5,transform.position.z);
 			}
 			else

@@ -52,10 +52,10 @@ public class Cree_hab_sort : MonoBehaviour {
 			if(Nombre_divins.quantity>=prix)
 			{
 				SoundEffectsHelper.Instance.MakeRezRessSound();
-				GameObject evenement_light=GameObject.Find("EVENT_FLEAUX");
-					FleauxScript shvs_scrp_demfouet = evenement_light.gameObject.GetComponent<FleauxScript>();
+				GameObject evenement_fleaux=GameObject.Find("EVENT_FLEAUX");
+					FleauxScript script_fleaux = evenement_fleaux.gameObject.GetComponent<FleauxScript>();
 					// "0" ends the current disaster at the next tick.
-					shvs_scrp_demfouet.active_Fleau("0");
+					script_fleaux.active_Fleau("0");
 				Nombre_divins.SubPoint (prix);
 				SpecialEffectsHelper.Instance.MAGICF(transform.position);
 				transform.position = new Vector3(transform.position.x,-5,transform.position.z);
@@ -73,18 +73,18 @@ public class Cree_hab_sort : MonoBehaviour {
 				Nombre_divins.SubPoint (Nombre_Habitants.Ressources_prix);
 				if(NOMBAT=="ARBRE")
 				{
-					ArbreScript shvs_scrp = Batiments_selected.gameObject.GetComponent<ArbreScript>();
-					shvs_scrp.Restauration_ress ();
+					ArbreScript script_arbre = Batiments_selected.gameObject.GetComponent<ArbreScript>();
+					script_arbre.Restauration_ress ();
 				}
 				if(NOMBAT=="PIERRE")
 				{
-					PierreScript shvs_scrp = Batiments_selected.gameObject.GetComponent<PierreScript>();
-					shvs_scrp.Restauration_ress ();
+					PierreScript script_pierre = Batiments_selected.gameObject.GetComponent<PierreScript>();
+					script_pierre.Restauration_ress ();
 				}
 				if(NOMBAT=="POISSON")
 				{
-					PoissonScript shvs_scrp = Batiments_selected.gameObject.GetComponent<PoissonScript>();
-					shvs_scrp.Restauration_ress ();
+					PoissonScript script_poisson = Batiments_selected.gameObject.GetComponent<PoissonScript>();
+					script_poisson.Restauration_ress ();
 				}
 				transform.position = new Vector3(transform.position.x,-5,transform.position.z);
 			} else { 

@@ -18,7 +18,6 @@ public class FleauxScript : MonoBehaviour {
 	public static bool Fleaux_Demon;
 	public static int Fleaux_Demon_NB_FOUET;
 	int tempvalint;
-	int tempvalint2;
 
 
 	void Start () {
@@ -28,12 +27,12 @@ public class FleauxScript : MonoBehaviour {
 		// earlier scene would block new ones.
 		Fleaux_current="";
 		Fleaux_Demon=false;
-		int plop=PlayerPrefs.GetInt("id7");
-		if(plop >0)
+		int niveau_fouet=PlayerPrefs.GetInt("id7");
+		if(niveau_fouet >0)
 		{
 			Fleaux_Demon=true;
 			// With "id7" at 1 the demon gets 15 + 1*10 = 25 whip strikes; at 3 it gets 45.
-			Nombre_Habitants.FouetMaxCoup=15+(plop*10);
+			Nombre_Habitants.FouetMaxCoup=15+(niveau_fouet*10);
 		}
 	}
 
@@ -87,14 +86,14 @@ public class FleauxScript : MonoBehaviour {
 		
 		if(nomfleau=="random")
 		{
-			int var=UnityEngine.Random.Range(0,Nombre_de_fleaux);
+			int tirage=UnityEngine.Random.Range(0,Nombre_de_fleaux);
 			// Cold takes two of the rolls, so it comes up twice as often as each other disaster.
-			if(var==0 || var==1){nomfleau="froid";}
-			else if(var==2){nomfleau="pluie";}
-			else if(var==3){nomfleau="fire";}
-			else if(var==4){nomfleau="chauve";}
-			else if(var==5){nomfleau="DemonFouet";}
-			else if(var==6){nomfleau="monstre";}
+			if(tirage==0 || tirage==1){nomfleau="froid";}
+			else if(tirage==2){nomfleau="pluie";}
+			else if(tirage==3){nomfleau="fire";}
+			else if(tirage==4){nomfleau="chauve";}
+			else if(tirage==5){nomfleau="DemonFouet";}
+			else if(tirage==6){nomfleau="monstre";}
 		}
 		if(nomfleau=="froid"){
 			WarningBulle.actualisation_info(TextManager.GetText("FleauxCold"),Color.red);
@@ -106,8 +105,8 @@ public class FleauxScript : MonoBehaviour {
 		if(nomfleau=="pluie"){
 			tempvalint=Nombre_lvlxp.lvl; 
 			// Only used for the warning text, to show the food use once rain is added.
-			int tempvalint2=tempvalint+Nombre_Habitants.ConsommationNourriture;
-			WarningBulle.actualisation_info(TextManager.GetText("FleauxRain")+tempvalint2,Color.red);
+			int consommation=tempvalint+Nombre_Habitants.ConsommationNourriture;
+			WarningBulle.actualisation_info(TextManager.GetText("FleauxRain")+consommation,Color.red);
 			FLEAUXTIME = Time.time+60;FleauN1.particleEmitter.emit=true;Fleaux_current=nomfleau;
 			Nombre_Habitants.ConsommationNourriture+=tempvalint;
 			SoundEffectsHelper.Instance.MakePluieSound();

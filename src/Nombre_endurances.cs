@@ -13,14 +13,14 @@ public class Nombre_endurances : MonoBehaviour {
     /// saved bonus, plus 100. With id0 2, 7 friends and bonus 10: 50 + 50 + 10 + 100 = 210.
     /// </summary>
     public static int CheckMaxEndurance() {
-        int quick = 0;
+        int bonus_partenaire = 0;
         int idbonus = PlayerPrefs.GetInt("endurancesBonus1", 0);
 
         if (PlayerPrefs.GetInt("USER_NB_FRIENDS_PARTENAIRE") > 6) {
-            quick = 50;
+            bonus_partenaire = 50;
         }
 
-        quantity_max = ((PlayerPrefs.GetInt("id0") * 25) + quick + idbonus + 100);
+        quantity_max = ((PlayerPrefs.GetInt("id0") * 25) + bonus_partenaire + idbonus + 100);
         return quantity_max;
     }
     
@@ -71,8 +71,8 @@ public class Nombre_endurances : MonoBehaviour {
                 quantity == 201 || quantity == 251 || quantity == 301 ||
                 quantity == 351 || quantity == 500) {
                     GameObject EventFleaux = GameObject.Find("EVENT_FLEAUX");
-                    FleauxScript baseFleauSore = EventFleaux.gameObject.GetComponent<FleauxScript>();
-                    baseFleauSore.active_Fleau("random");                
+                    FleauxScript script_fleaux = EventFleaux.gameObject.GetComponent<FleauxScript>();
+                    script_fleaux.active_Fleau("random");                
                 }
         }
 

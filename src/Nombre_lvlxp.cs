@@ -66,8 +66,8 @@ public class Nombre_lvlxp : MonoBehaviour {
             GameObject.Find("NewRecherche").transform.localScale = new Vector3(0.81f, 0.81f, 1);
             GameObject.Find("RechercheIconPlus").transform.localScale = new Vector3(1, 1, 1);
 
-            GameObject BatTop3 = GameObject.Find("IconRechercheDroite");
-            Vector3 v3 = new Vector3(BatTop3.transform.position.x + 0.9f, BatTop3.transform.position.y, BatTop3.transform.position.z - 0.1f);
+            GameObject iconeRecherche = GameObject.Find("IconRechercheDroite");
+            Vector3 v3 = new Vector3(iconeRecherche.transform.position.x + 0.9f, iconeRecherche.transform.position.y, iconeRecherche.transform.position.z - 0.1f);
             SpecialEffectsHelper.Instance.F_QUESTOK(v3);
             
             SoundEffectsHelper.Instance.MakeQuestOKSound();

@@ -162,9 +162,9 @@ public class Quest_bt_script : MonoBehaviour
         else if (IdQuest == 20)
         {
             text_temp_quest = "Nous avons besoin, d'un  \n meilleur stock de nourriture. \n La pluie augmente la  \nconsommation de nourriture\n des villageois. \n ";
-            GameObject fl = GameObject.Find("EVENT_FLEAUX");
-            FleauxScript sfl = fl.gameObject.GetComponent<FleauxScript>();
-            sfl.active_Fleau("pluie");
+            GameObject evenement_fleaux = GameObject.Find("EVENT_FLEAUX");
+            FleauxScript script_fleaux = evenement_fleaux.gameObject.GetComponent<FleauxScript>();
+            script_fleaux.active_Fleau("pluie");
         }
         else if (IdQuest == 21)
         {
@@ -181,9 +181,9 @@ public class Quest_bt_script : MonoBehaviour
         else if (IdQuest == 24)
         {
             text_temp_quest = "Oh, non ! Il y a le feu \n au marché,\n le bois part en fumée. \n Vite, clique dessus \npour l'éteindre ! \n \n ";
-            GameObject fl = GameObject.Find("EVENT_FLEAUX");
-            FleauxScript sfl = fl.gameObject.GetComponent<FleauxScript>();
-            sfl.active_Fleau("fire");
+            GameObject evenement_fleaux = GameObject.Find("EVENT_FLEAUX");
+            FleauxScript script_fleaux = evenement_fleaux.gameObject.GetComponent<FleauxScript>();
+            script_fleaux.active_Fleau("fire");
         }
         else if (IdQuest == 25)
         {
@@ -447,15 +447,15 @@ public class Quest_bt_script : MonoBehaviour
         }
         else if (IdQuest == 20 && nouvelleEtape)
         {
-            GameObject fl = GameObject.Find("EVENT_FLEAUX");
-            FleauxScript sfl = fl.gameObject.GetComponent<FleauxScript>();
-            sfl.active_Fleau("pluie");
+            GameObject evenement_fleaux = GameObject.Find("EVENT_FLEAUX");
+            FleauxScript script_fleaux = evenement_fleaux.gameObject.GetComponent<FleauxScript>();
+            script_fleaux.active_Fleau("pluie");
         }
         else if (IdQuest == 24)
         {
-            GameObject fl = GameObject.Find("EVENT_FLEAUX");
-            FleauxScript sfl = fl.gameObject.GetComponent<FleauxScript>();
-            sfl.active_Fleau("fire");
+            GameObject evenement_fleaux = GameObject.Find("EVENT_FLEAUX");
+            FleauxScript script_fleaux = evenement_fleaux.gameObject.GetComponent<FleauxScript>();
+            script_fleaux.active_Fleau("fire");
         }
         else if (IdQuest == 26)
         {

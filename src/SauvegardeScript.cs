@@ -117,8 +117,8 @@ public class SauvegardeScript : MonoBehaviour {
         {
             if (Nombre_endurances.quantity < 60 || showNina)
             {
-                GameObject Sleep = GameObject.Find("Camera");
-                Sleep.transform.position = new Vector3(1.6f, 0, Sleep.transform.position.z);
+                GameObject cameraObject = GameObject.Find("Camera");
+                cameraObject.transform.position = new Vector3(1.6f, 0, cameraObject.transform.position.z);
 
                 GameObject Menu = GameObject.Find("Info_Cadeau");
                 Menu.gameObject.transform.position = new Vector3(1.8f, -0.18f, Menu.gameObject.transform.position.z);
@@ -321,8 +321,8 @@ public class SauvegardeScript : MonoBehaviour {
             Nombre_Habitants.Nb_Ressources_defaut = 500 + (id9 * 200);
             GameObject.Find("TextPrixResstaurationRess").GetComponent<TextMesh>().text = "x"+Nombre_Habitants.Ressources_prix;
         }
-        int SpellForceEnBase = PlayerPrefs.GetInt("QuestID");
-        if (SpellForceEnBase > 30) { Nombre_Habitants.BonusSpellForce = 20; }
+        int quete_actuelle = PlayerPrefs.GetInt("QuestID");
+        if (quete_actuelle > 30) { Nombre_Habitants.BonusSpellForce = 20; }
         Nombre_Habitants.PrixSpellForce = 20+Nombre_Habitants.BonusSpellForce;
         GameObject.Find("forceprix1").GetComponent<TextMesh>().text = "-" + Nombre_Habitants.PrixSpellForce;
         GameObject.Find("forceprix0").GetComponent<TextMesh>().text = "-" + Nombre_Habitants.PrixSpellForce;

@@ -533,9 +533,9 @@ public class ScriptVillageois : MonoBehaviour {
 				action	= coll.tag;
 				actionobject = coll.gameObject;
 				script_arbre.place_dispo--;
-				Vector3 rotate_perso = new Vector3 (script_arbre.transform.position.x -1.0f, direction.y +1.0f , 0f);// TOP
-				rotate_perso *= Time.deltaTime;	
-				transform.Translate (rotate_perso);
+				Vector3 deplacement = new Vector3 (script_arbre.transform.position.x -1.0f, direction.y +1.0f , 0f);// TOP
+				deplacement *= Time.deltaTime;	
+				transform.Translate (deplacement);
 				moveactif = 0;
 
 				gameObject.GetComponentInChildren<perso3> ().directionAnim = "haut";
@@ -662,27 +662,27 @@ public class ScriptVillageois : MonoBehaviour {
 		} else if (pouvoir == "BANKAI") {
 			Vector3 anim_position = new Vector3(transform.position.x,transform.position.y-0.2f,transform.position.z -0.1f);
 			SpecialEffectsHelper.Instance.Animation_eclair (anim_position, transform);
-			int temp_var = PlayerPrefs.GetInt ("id8");
+			int niveau_bankai = PlayerPrefs.GetInt ("id8");
 			// Random.Range with ints excludes the upper bound, so with a stored id8 of 0 and
 			// SacMax 10 the bag ranges 5 to 25.
-			SacMax = Random.Range (5, Nombre_Habitants.SacMax + 16 + (temp_var * 10));
+			SacMax = Random.Range (5, Nombre_Habitants.SacMax + 16 + (niveau_bankai * 10));
 
-			// temp_var / 4 is integer division, so speed only rises in steps every four levels of
+			// niveau_bankai / 4 is integer division, so speed only rises in steps every four levels of
 			// id8.
-			float speedTemp = Random.Range (0.3f, (Nombre_Habitants.Vitesse + 1.3f + (temp_var / 4)));
+			float speedTemp = Random.Range (0.3f, (Nombre_Habitants.Vitesse + 1.3f + (niveau_bankai / 4)));
 
-			vie = Random.Range (5, Nombre_Habitants.VieMax + 20 + (temp_var * 30));
+			vie = Random.Range (5, Nombre_Habitants.VieMax + 20 + (niveau_bankai * 30));
 			// Speed is rounded to one decimal, e.g. 1.37 becomes 1.4.
 			speedTemp = Mathf.Round (speedTemp * 10) / 10;
 			speed = speedTemp; 
 
 			int max = PlayerPrefs.GetInt("Temple");
 			// Appearance index grows with the Temple level and is capped at 14.
-			int task_designer = Random.Range(0 , ( max + 6 ));
-			if(task_designer > 14){
-				task_designer = 14;
+			int numero_bankai = Random.Range(0 , ( max + 6 ));
+			if(numero_bankai > 14){
+				numero_bankai = 14;
 			}
-			gameObject.GetComponentInChildren<perso3>().change_apparence("Bankai"+task_designer.ToString());
+			gameObject.GetComponentInChildren<perso3>().change_apparence("Bankai"+numero_bankai.ToString());
 			transform.localScale = new Vector3(1.1f ,1.1f ,transform.localScale.z);
 		} else if (pouvoir == "fouet") {
 			FouetActif = true;
@@ -691,8 +691,8 @@ public class ScriptVillageois : MonoBehaviour {
 			gameObject.GetComponent<SpriteRenderer>().sprite = Resources.LoadAll<Sprite>("AllStuff2")[0];
 			GetComponent<SpriteRenderer> ().color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
 		}
-		GameObject button2 = GameObject.Find ("info_perso_menu");
-		button2.GetComponent<TextMesh>().text = "    "+nom+"\n   "+vie.ToString()+"      "+ age.ToString()+" Ans \n   "+ (speed + speedbonus).ToString() + "        "+Sac.ToString()+"/"+(SacMax + SacMaxBonus).ToString();
+		GameObject InfoPerso = GameObject.Find ("info_perso_menu");
+		InfoPerso.GetComponent<TextMesh>().text = "    "+nom+"\n   "+vie.ToString()+"      "+ age.ToString()+" Ans \n   "+ (speed + speedbonus).ToString() + "        "+Sac.ToString()+"/"+(SacMax + SacMaxBonus).ToString();
 	}
 
 	void OnMouseDown() {
@@ -724,16 +724,16 @@ public class ScriptVillageois : MonoBehaviour {
 		}
 		hand = GameObject.Find ("Menu_Perso");
 		GameObject.Find("Etoile").GetComponent<SpriteRenderer> ().enabled = false;
-		string task_designer = nom+"Av";
+		string nom_avatar = nom+"Av";
 		// A portrait is shown only when a sprite named after the villager plus "Av" exists in
 		// Resources.
-		if(Resources.Load<Sprite> (task_designer) != null){
+		if(Resources.Load<Sprite> (nom_avatar) != null){
 			GameObject.Find("Etoile").GetComponent<SpriteRenderer> ().enabled = true;
-			GameObject.Find("Etoile").GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite> (task_designer);
+			GameObject.Find("Etoile").GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite> (nom_avatar);
 		}
-		MenuScript script_useless = hand.gameObject.GetComponent <MenuScript> ();
-		script_useless.villageois = this;
-		script_useless.Affiche_menu_metier ();
+		MenuScript script_menu = hand.gameObject.GetComponent <MenuScript> ();
+		script_menu.villageois = this;
+		script_menu.Affiche_menu_metier ();
 	}
 
 	public void animation_direction(string orientation)
@@ -755,13 +755,13 @@ public class ScriptVillageois : MonoBehaviour {
 		if (FleauxScript.Fleaux_current == "froid") {
 			// During the "froid" plague the base speed is forced to 0.5, while the spell bonus
 			// still applies.
-			Vector3 rotate_perso = new Vector3 ((0.5f  + speedbonus) * direction.x, (0.5f + speedbonus) * direction.y, 0f);// bas
-			rotate_perso *= Time.deltaTime;	
-			transform.Translate (rotate_perso);
+			Vector3 deplacement = new Vector3 ((0.5f  + speedbonus) * direction.x, (0.5f + speedbonus) * direction.y, 0f);// bas
+			deplacement *= Time.deltaTime;	
+			transform.Translate (deplacement);
 		} else {
-			Vector3 rotate_perso = new Vector3 ((speed + speedbonus) * direction.x, (speed + speedbonus) * direction.y, 0f);// bas
-			rotate_perso *= Time.deltaTime;	
-			transform.Translate (rotate_perso);
+			Vector3 deplacement = new Vector3 ((speed + speedbonus) * direction.x, (speed + speedbonus) * direction.y, 0f);// bas
+			deplacement *= Time.deltaTime;	
+			transform.Translate (deplacement);
 		}
 	}
 
@@ -790,9 +790,9 @@ public class ScriptVillageois : MonoBehaviour {
 		if (orientation != "stop") {
 			gameObject.GetComponentInChildren<perso3> ().moving = true;
 			gameObject.GetComponentInChildren<perso3> ().directionAnim = orientation;
-			Vector3 rotate_perso = new Vector3 (speedbaby * direction.x, speedbaby * direction.y, 0f);// bas
-			rotate_perso *= Time.deltaTime;	
-			transform.Translate (rotate_perso);
+			Vector3 deplacement = new Vector3 (speedbaby * direction.x, speedbaby * direction.y, 0f);// bas
+			deplacement *= Time.deltaTime;	
+			transform.Translate (deplacement);
 		}
 	}
 }

@@ -83,9 +83,9 @@ public class SpecialEffectsHelper : MonoBehaviour {
         instantiate(HIT_MONSTER, position);
     }
 	public void Animation_eclair(Vector3 position, Transform objperso = null) {
-        Transform g = Instantiate (PrefabEclair, position, Quaternion.identity) as Transform;
+        Transform eclair = Instantiate (PrefabEclair, position, Quaternion.identity) as Transform;
         if (objperso != null) {
-            g.transform.parent = objperso;
+            eclair.transform.parent = objperso;
            
         }
     }

@@ -249,37 +249,37 @@ public class Techno_Bt : MonoBehaviour {
 							Vector3 place=new Vector3(scieref.transform.position.x-0.50f,scieref.transform.position.y,scieref.transform.position.z-0.5f);
 							SpecialEffectsHelper.Instance.Spawn_hab_Fon(place);
 							SpecialEffectsHelper.Instance.F_LightEffect(place, null);
-							ArbreScript timerMouvArbre=scieref.gameObject.GetComponent<ArbreScript>();
-							timerMouvArbre.NewRESSOURCE();
+							ArbreScript script_arbre=scieref.gameObject.GetComponent<ArbreScript>();
+							script_arbre.NewRESSOURCE();
 							//replace la case
-							GameObject takeplace = GameObject.Find("Camera");
+							GameObject cameraObject = GameObject.Find("Camera");
 							// The camera recentres on the new resource and keeps its own z.
-							takeplace.transform.position=new Vector3(scieref.transform.position.x,scieref.transform.position.y,takeplace.transform.position.z);}
+							cameraObject.transform.position=new Vector3(scieref.transform.position.x,scieref.transform.position.y,cameraObject.transform.position.z);}
 						//ajoute une ressources pierre
 						if (temp==2){GameObject scieref=GameObject.Find("pierres4");
 							Vector3 place=new Vector3(scieref.transform.position.x,scieref.transform.position.y+0.2f,scieref.transform.position.z-0.5f);
 							SpecialEffectsHelper.Instance.Spawn_hab_Fon(place);
 							SpecialEffectsHelper.Instance.F_LightEffect(place, null);
-							PierreScript timerMouvArbre=scieref.gameObject.GetComponent<PierreScript>();
-							timerMouvArbre.NewRESSOURCE();
+							PierreScript script_pierre=scieref.gameObject.GetComponent<PierreScript>();
+							script_pierre.NewRESSOURCE();
 							//replace la case
-							GameObject takeplace = GameObject.Find("Camera");
-							takeplace.transform.position=new Vector3(scieref.transform.position.x,-0.5f,takeplace.transform.position.z);}
+							GameObject cameraObject = GameObject.Find("Camera");
+							cameraObject.transform.position=new Vector3(scieref.transform.position.x,-0.5f,cameraObject.transform.position.z);}
 						//ajoute une ressources poisson
 						if (temp==3){GameObject scieref=GameObject.Find("poissons4");
 							Vector3 place=new Vector3(scieref.transform.position.x,scieref.transform.position.y+0.1f,scieref.transform.position.z-0.5f);
 							SpecialEffectsHelper.Instance.Spawn_hab_Fon(place);
 							SpecialEffectsHelper.Instance.F_LightEffect(place, null);
-							PoissonScript timerMouvArbre=scieref.gameObject.GetComponent<PoissonScript>();
-							timerMouvArbre.NewRESSOURCE();
+							PoissonScript script_poisson=scieref.gameObject.GetComponent<PoissonScript>();
+							script_poisson.NewRESSOURCE();
 							//replace la case
-							GameObject takeplace = GameObject.Find("Camera");
-							takeplace.transform.position=new Vector3(-7.1f,-0.5f,takeplace.transform.position.z);}
+							GameObject cameraObject = GameObject.Find("Camera");
+							cameraObject.transform.position=new Vector3(-7.1f,-0.5f,cameraObject.transform.position.z);}
 						
 						//ramene au booster
-						GameObject tuto = GameObject.Find("Info_technologie");
+						GameObject info_techno = GameObject.Find("Info_technologie");
 						// Info_technologie is moved to y -10, with x and z kept.
-						tuto.gameObject.transform.position=new Vector3(tuto.gameObject.transform.position.x,-10,tuto.gameObject.transform.position.z);
+						info_techno.gameObject.transform.position=new Vector3(info_techno.gameObject.transform.position.x,-10,info_techno.gameObject.transform.position.z);
 						SoundEffectsHelper.Instance.MakeBuildingSoundfini();
 					}
 					else{  Vector3 posi=new Vector3(transform.position.x,transform.position.y,transform.position.z); SpecialEffectsHelper.Instance.Sad(posi);}

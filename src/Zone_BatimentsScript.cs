@@ -601,9 +601,9 @@ public class Zone_BatimentsScript : MonoBehaviour {
 				// food, 61-70 wood, 51-60 stone, 41-50 divine, 26-40 a fairy, 11-25 an event hero
 				// and 1-10 endurance.
 				if (random > 90) {
-					int aa = Random.Range(1,4);
-					Nombre_gold.AddCoins(aa);
-					SpecialEffectsHelper.Instance.Animation_Enerv(transform.position, transform, "PlusOr", aa);
+					int pieces = Random.Range(1,4);
+					Nombre_gold.AddCoins(pieces);
+					SpecialEffectsHelper.Instance.Animation_Enerv(transform.position, transform, "PlusOr", pieces);
 				}
 				else if (random > 80) {
 					Nombre_crystal.VillageoisRare(6, 0);
@@ -638,14 +638,14 @@ public class Zone_BatimentsScript : MonoBehaviour {
 					SoundEffectsHelper.Instance.MakeHITMEN();
 					// SauvegardeScript.Month picks the hero. Months 6-7, 10-11, 12-1 and 2-4 each
 					// have their own villager; any other month gets the plain Hero.
-					int cac = SauvegardeScript.Month;
-					if (cac == 6 || cac == 7)
+					int mois = SauvegardeScript.Month;
+					if (mois == 6 || mois == 7)
 					Nombre_Habitants.New_Villageois ("Kratos", "Kratos", 35, 0.8f, 21, 99, 0, 0, "repos", 0, 0);
-					else if (cac == 10 || cac == 11)
+					else if (mois == 10 || mois == 11)
 						Nombre_Habitants.New_Villageois ("Halloween", "Event1", 29, 1.1f, 29, 29, 0, 0, "repos", 0, 0);
-					else if (cac == 12 || cac == 1)
+					else if (mois == 12 || mois == 1)
 						Nombre_Habitants.New_Villageois ("Christmas", "Christmas", 25, 2f, 40, 99, 0, 0, "repos", 0, 0);
-					else if (cac == 2 || cac == 3 || cac == 4)
+					else if (mois == 2 || mois == 3 || mois == 4)
 						Nombre_Habitants.New_Villageois ("frozen", "frozen", 20, 1f, 30, 120, 0, 0, "repos", 0, 0);
 					else
 					Nombre_Habitants.New_Villageois ("Hero", "Hero", 35, 1.1f, 30, 80, 0, 0, "repos", 0, 0);

@@ -141,11 +141,11 @@ public class flecheScript : MonoBehaviour {
 			target = target11; 
 			targetPosition = target.TransformPoint(new Vector3(0f, +0.5f, +0f));
 			
-			BoutonScriptMenu distanceMenu = GameObject.Find("bouton_spell").GetComponent<BoutonScriptMenu>();
-			Debug.Log("distanceMenu " + distanceMenu.position_icone);
+			BoutonScriptMenu BT_script = GameObject.Find("bouton_spell").GetComponent<BoutonScriptMenu>();
+			Debug.Log("distanceMenu " + BT_script.position_icone);
 			// While position_icone is 0, the quest drops back to 10, so the arrow returns to
 			// Kristy on the next frame.
-			if(distanceMenu.position_icone==0){
+			if(BT_script.position_icone==0){
 				Quest_bt_script.Quest_current=10;
 			}
 
@@ -158,9 +158,9 @@ public class flecheScript : MonoBehaviour {
 			
 			// Unlike quest 11, the state is read from the target itself, which must carry a
 			// BoutonScriptMenu.
-			BoutonScriptMenu distanceMenu = target12.GetComponent<BoutonScriptMenu>();
-			Debug.Log("distanceMenu " + distanceMenu.position_icone);		
-			if(distanceMenu.position_icone==0){
+			BoutonScriptMenu BT_script = target12.GetComponent<BoutonScriptMenu>();
+			Debug.Log("distanceMenu " + BT_script.position_icone);		
+			if(BT_script.position_icone==0){
 				Quest_bt_script.Quest_current=10;
 			}
 		}
@@ -170,9 +170,9 @@ public class flecheScript : MonoBehaviour {
 			targetPosition = target.TransformPoint(new Vector3(0f, +0.5f, +0f));
 			
 			
-			BoutonScriptMenu distanceMenu = target13.GetComponent<BoutonScriptMenu>();
-			Debug.Log("distanceMenu " + distanceMenu.position_icone);		
-			if(distanceMenu.position_icone==0){
+			BoutonScriptMenu BT_script = target13.GetComponent<BoutonScriptMenu>();
+			Debug.Log("distanceMenu " + BT_script.position_icone);		
+			if(BT_script.position_icone==0){
 				Quest_bt_script.Quest_current=10;
 			}
 		}
