@@ -124,7 +124,7 @@ public class Achat_BatScript : MonoBehaviour {
 		// Shrunk first so the tween below grows it back to full size.
 		gameObject.transform.localScale=new Vector3(0.8f,0.8f,0);
 		Debug.Log(">>C QuI "+gameObject.name+" cryInfo :"+prixCrystal+"");
-		if(gameObject.name != "Info_Rien" && prixCrystal==0){Debug.Log("Bloque>> "+gameObject.name);GameObject.Find("bouttonRien").transform.localScale=new Vector3(0,0,0);}
+		if(gameObject.name != "Info_Rien" && prixCrystal==0){Debug.Log("Bloque>> "+gameObject.name);GameObject.Find("bouttonRien").transform.localScale=Vector3.zero;}
 		
 		TweenScale tweenPos = TweenScale.Begin(gameObject, 0.2f, new Vector3(1f,1f,0.1f));
 		tweenPos.method = UITweener.Method.EaseInOut;tweenPos.style = UITweener.Style.Once;

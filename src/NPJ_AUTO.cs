@@ -83,7 +83,7 @@ public class NPJ_AUTO : MonoBehaviour
 	public void animation_direction(string orientation)
 	{
 		// Reset on every call so a blocked or unknown orientation never reuses the last step.
-		direction = new Vector2(0,0);
+		direction = Vector2.zero;
 		if(orientation=="gauche")
 		{
 			if(gameObject.transform.position.x > LimitXmin){

@@ -32,7 +32,7 @@ public class Nombre_lvlxp : MonoBehaviour {
 
         // The plus icon is hidden only at exactly 0.
         if (Pts_techno == 0) {
-            GameObject.Find("RechercheIconPlus").transform.localScale = new Vector3(0, 0, 0);
+            GameObject.Find("RechercheIconPlus").transform.localScale = Vector3.zero;
         }
     }
 
@@ -64,7 +64,7 @@ public class Nombre_lvlxp : MonoBehaviour {
         // From level 5 on, every level-up shows the research icons and effect again.
         if (lvl >= 5) {
             GameObject.Find("NewRecherche").transform.localScale = new Vector3(0.81f, 0.81f, 1);
-            GameObject.Find("RechercheIconPlus").transform.localScale = new Vector3(1, 1, 1);
+            GameObject.Find("RechercheIconPlus").transform.localScale = Vector3.one;
 
             GameObject iconeRecherche = GameObject.Find("IconRechercheDroite");
             Vector3 v3 = new Vector3(iconeRecherche.transform.position.x + 0.9f, iconeRecherche.transform.position.y, iconeRecherche.transform.position.z - 0.1f);

@@ -191,7 +191,7 @@ public class Quest_bt_script : MonoBehaviour
         }
         else if (IdQuest == 26)
         {
-            GameObject.Find("NewRecherche").transform.localScale = new Vector3(1f, 1f, 1f);
+            GameObject.Find("NewRecherche").transform.localScale = Vector3.one;
             text_temp_quest = "Ton village va très bien.\n Mais j'aime qu'on prie pour moi, \n Obtiens 400 points divin.  \n Et je reviens pour t'aider. ";
         }
         else if (IdQuest == 27)

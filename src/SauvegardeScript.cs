@@ -126,7 +126,7 @@ public class SauvegardeScript : MonoBehaviour {
                 GameObject.Find("textcadeau").GetComponent<TextMesh>().text = TextManager.GetText("GiftNina").Replace('#', '\n');
             }
             int cadeauposition = UnityEngine.Random.Range(1, 10);
-            Vector3 positioncadeau = new Vector3(0, 0, 0);
+            Vector3 positioncadeau = Vector3.zero;
             if ( cadeauposition == 1 ) { positioncadeau = new Vector3(-0.35f, -1.65f, 0); }
             else if ( cadeauposition == 2 ) { positioncadeau = new Vector3(-8.6f, 0.9f, 0f); }
             else if ( cadeauposition == 3 ) { positioncadeau = new Vector3(-9.4f, 5.7f, 0f); }
@@ -192,7 +192,7 @@ public class SauvegardeScript : MonoBehaviour {
         Month = CurrentTime.Month;
         if((Month < 11 && Month >2))
         {
-            GameObject.Find("NEIGES").transform.localScale = new Vector3(0, 0, 0);
+            GameObject.Find("NEIGES").transform.localScale = Vector3.zero;
         }
 
         if (SystemInfo.deviceName.ToString() == "ELRETO-W10")
@@ -211,10 +211,10 @@ public class SauvegardeScript : MonoBehaviour {
         
         if (USER_LVL < 5)
         {
-            GameObject.Find("NewRecherche").transform.localScale = new Vector3(0, 0, 0);
+            GameObject.Find("NewRecherche").transform.localScale = Vector3.zero;
             if (Nombre_lvlxp.Pts_techno == 0)
             {
-                GameObject.Find("RechercheIconPlus").transform.localScale = new Vector3(0, 0, 0);
+                GameObject.Find("RechercheIconPlus").transform.localScale = Vector3.zero;
             }
         }
         
