@@ -141,8 +141,7 @@ public class FleauxScript : MonoBehaviour {
 		// The whip demon sets no timer and no Fleaux_current, so it never blocks other disasters
 		// and is not cleared by FixedUpdate.
 		if(nomfleau=="DemonFouet"){
-			string strdemed=TextManager.GetText("FleauxDemonFouet");
-			WarningBulle.actualisation_info(strdemed,Color.red);
+			WarningBulle.actualisation_info(TextManager.GetText("FleauxDemonFouet"),Color.red);
 			FleauN7.transform.localPosition = new Vector3(-8.3f, 6.1f, -0.25f);
 			Fleaux_Demon_NB_FOUET=0;
 		}

@@ -19,7 +19,7 @@ public class HitHarpie : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        Vector3 Temp = new Vector3(0f, vitesse * 1f, 0f);
+        Vector3 Temp = new Vector3(0f, vitesse, 0f);
         Temp *= Time.deltaTime;	   
 		transform.Translate(Temp);
 

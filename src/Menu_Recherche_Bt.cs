@@ -240,7 +240,7 @@ public class Menu_Recherche_Bt : MonoBehaviour
             Nombre_lvlxp.SubPointTechno(prix);
 
             // animation valide dans le menu
-            SpecialEffectsHelper.Instance.Star(new Vector3(transform.position.x, transform.position.y, transform.position.z));
+            SpecialEffectsHelper.Instance.Star(transform.position);
 
             // sauvegarde le niveau +1 de la recherche
             PlayerPrefs.SetInt(Name_id_recherche, niveau_actuel + 1);
@@ -258,8 +258,7 @@ public class Menu_Recherche_Bt : MonoBehaviour
         else
         {
             // animation pas asse d'XP
-            Vector3 position = new Vector3(transform.position.x, transform.position.y, transform.position.z);
-            SpecialEffectsHelper.Instance.Sad(position);
+            SpecialEffectsHelper.Instance.Sad(transform.position);
         }
 
         // on recupere le nouveau niveau de l'id

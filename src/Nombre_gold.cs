@@ -28,7 +28,7 @@ public class Nombre_gold {
 
         if (amount > 0) SoundEffectsHelper.Instance.MakebuySound();
 
-        SpecialEffectsHelper.Instance.Star(new Vector3(Goldtext.transform.position.x, Goldtext.transform.position.y, Goldtext.transform.position.z));
+        SpecialEffectsHelper.Instance.Star(Goldtext.transform.position);
     }
     /// <summary>
     /// Updates the same labels as AddCoins, without sound or effect. No lower limit is applied to

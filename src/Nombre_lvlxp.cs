@@ -85,7 +85,7 @@ public class Nombre_lvlxp : MonoBehaviour {
         if (lvl < 1) { lvl = 1; }
         xpnext = Mathf.RoundToInt(Mathf.Pow(lvl, 2) * 2 + 100);
 
-        target = new Vector3(this.transform.localPosition.x, this.transform.localPosition.y, this.transform.localPosition.z);
+        target = this.transform.localPosition;
         targetUP = new Vector3(this.transform.localPosition.x, target.y + 0.05f, this.transform.localPosition.z);
 
         // Matching quantityex to lvl keeps the first tick from playing the level-up star.
@@ -127,7 +127,7 @@ public class Nombre_lvlxp : MonoBehaviour {
             quantityex = lvl;
             transform.localPosition = targetUP;
             GameObject.Find("textlvl").GetComponent<TextMesh>().text = "level : " + lvl;
-            SpecialEffectsHelper.Instance.Star(new Vector3(transform.position.x, transform.position.y, transform.position.z));
+            SpecialEffectsHelper.Instance.Star(transform.position);
         }
 
         if (Mathf.RoundToInt(transform.localPosition.y * 100) != Mathf.RoundToInt(target.y * 100)) {

@@ -191,7 +191,7 @@ public class Techno_Bt : MonoBehaviour {
 					// niveau_max. Otherwise only the Sad effect plays.
 					if(Nombre_lvlxp.Pts_techno>=prixactuel && niveau_actuel<scriptref_actualisation.niveau_max){
 						Nombre_lvlxp.SubPointTechno(prixactuel);
-						SpecialEffectsHelper.Instance.Star(new Vector3(transform.position.x,transform.position.y,transform.position.z));
+						SpecialEffectsHelper.Instance.Star(transform.position);
 						// The level is saved before actualisation_info, which reads it back from
 						// PlayerPrefs to redraw.
 						PlayerPrefs.SetInt(id_Recherche,niveau_actuel+1);
@@ -201,31 +201,31 @@ public class Techno_Bt : MonoBehaviour {
 						Nombre_endurances.AddPoint(25);
 						SoundEffectsHelper.Instance.MakeBuildingSoundfini();
 					}
-					else{ Vector3 posi=new Vector3(transform.position.x,transform.position.y,transform.position.z); SpecialEffectsHelper.Instance.Sad(posi);}
+					else{ SpecialEffectsHelper.Instance.Sad(transform.position);}
 				}
 				if (id_Recherche=="id1"){
 					niveau_actuel=PlayerPrefs.GetInt(id_Recherche);
 					prixactuel=((niveau_actuel+1)*2)*scriptref_actualisation.Coef_prix;
 					if(Nombre_lvlxp.Pts_techno>=prixactuel && niveau_actuel<scriptref_actualisation.niveau_max){
 						Nombre_lvlxp.SubPointTechno(prixactuel);
-						SpecialEffectsHelper.Instance.Star(new Vector3(transform.position.x,transform.position.y,transform.position.z));
+						SpecialEffectsHelper.Instance.Star(transform.position);
 						PlayerPrefs.SetInt(id_Recherche,niveau_actuel+1);
 						scriptref_actualisation.actualisation_info();
 						SoundEffectsHelper.Instance.MakeBuildingSoundfini();
 					}
-					else{ Vector3 posi=new Vector3(transform.position.x,transform.position.y,transform.position.z); SpecialEffectsHelper.Instance.Sad(posi);}
+					else{ SpecialEffectsHelper.Instance.Sad(transform.position);}
 				}
 				if (id_Recherche=="id2"){
 					niveau_actuel=PlayerPrefs.GetInt(id_Recherche);
 					prixactuel=((niveau_actuel+1)*2)*scriptref_actualisation.Coef_prix;
 					if(Nombre_lvlxp.Pts_techno>=prixactuel && niveau_actuel<scriptref_actualisation.niveau_max){
 						Nombre_lvlxp.SubPointTechno(prixactuel);
-						SpecialEffectsHelper.Instance.Star(new Vector3(transform.position.x,transform.position.y,transform.position.z));
+						SpecialEffectsHelper.Instance.Star(transform.position);
 						PlayerPrefs.SetInt(id_Recherche,niveau_actuel+1);
 						scriptref_actualisation.actualisation_info();
 						SoundEffectsHelper.Instance.MakeBuildingSoundfini();
 					}
-					else{ Vector3 posi=new Vector3(transform.position.x,transform.position.y,transform.position.z); SpecialEffectsHelper.Instance.Sad(posi);}
+					else{ SpecialEffectsHelper.Instance.Sad(transform.position);}
 				}
 				if (id_Recherche=="id3"){
 					//si on gagne un niveau 
@@ -235,7 +235,7 @@ public class Techno_Bt : MonoBehaviour {
 						//actualise pour avoir les bonus sur les ressources en temp et en jeux 
 						int  temp=niveau_actuel+1;
 						Nombre_lvlxp.SubPointTechno(prixactuel);
-						SpecialEffectsHelper.Instance.Star(new Vector3(transform.position.x,transform.position.y,transform.position.z));
+						SpecialEffectsHelper.Instance.Star(transform.position);
 						PlayerPrefs.SetInt(id_Recherche,niveau_actuel+1);
 						scriptref_actualisation.actualisation_info();
 						//precise la progression des ressources 3&4
@@ -282,7 +282,7 @@ public class Techno_Bt : MonoBehaviour {
 						info_techno.gameObject.transform.position=new Vector3(info_techno.gameObject.transform.position.x,-10,info_techno.gameObject.transform.position.z);
 						SoundEffectsHelper.Instance.MakeBuildingSoundfini();
 					}
-					else{  Vector3 posi=new Vector3(transform.position.x,transform.position.y,transform.position.z); SpecialEffectsHelper.Instance.Sad(posi);}
+					else{  SpecialEffectsHelper.Instance.Sad(transform.position);}
 										
 					
 				}
@@ -291,12 +291,12 @@ public class Techno_Bt : MonoBehaviour {
 					prixactuel=((niveau_actuel+1)*2)*scriptref_actualisation.Coef_prix;
 					if(Nombre_lvlxp.Pts_techno>=prixactuel && niveau_actuel<scriptref_actualisation.niveau_max){
 						Nombre_lvlxp.SubPointTechno(prixactuel);
-						SpecialEffectsHelper.Instance.Star(new Vector3(transform.position.x,transform.position.y,transform.position.z));
+						SpecialEffectsHelper.Instance.Star(transform.position);
 						PlayerPrefs.SetInt(id_Recherche,niveau_actuel+1);
 						scriptref_actualisation.actualisation_info();
 						SoundEffectsHelper.Instance.MakeBuildingSoundfini();
 					}
-					else{ Vector3 posi=new Vector3(transform.position.x,transform.position.y,transform.position.z); SpecialEffectsHelper.Instance.Sad(posi);}
+					else{ SpecialEffectsHelper.Instance.Sad(transform.position);}
 				}
 				
 				
