@@ -249,7 +249,7 @@ public class Zone_BatimentsScript : MonoBehaviour {
 
 		Achat_BatScript componentAchat;
 		int lvl_bat_test;
-		int quantity_reorder;
+		int prix_niveau;
 		// Son cliquzone
 		SoundEffectsHelper.Instance.MakeclicZoneSound();
 		// Runs on every tap, so quest progress, graphics and caps catch up before the menu is
@@ -302,13 +302,13 @@ public class Zone_BatimentsScript : MonoBehaviour {
 			// Réserve_bois costs next² × 40 stone, plus wood equal to 80% of the current wood cap,
 			// rounded up. From level 2 the next level is 3: stone is 360 and wood is 720 of the
 			// 900 cap. The description shows the cap after the upgrade, 1600.
-			quantity_reorder = (int)Mathf.Pow(lvl_bat_test,(2))*40;
+			prix_niveau = (int)Mathf.Pow(lvl_bat_test,(2))*40;
 
 			GameObject.Find ("BatimentTitre").GetComponent<UnityEngine.UI.Text> ().text = TextManager.GetText ("TitreWood-Storage");
 			GameObject.Find ("TextDescriptionCanvas").GetComponent<UnityEngine.UI.Text> ().text = TextManager.GetText ("UnlockWoodStorage")+" "+Mathf.Pow((lvl_bat_test+1),(2))*100;
 
 			componentAchat.prixBois = (int)Mathf.Ceil(Nombre_bois.quantity_max*0.8f);
-			componentAchat.prixPierre = quantity_reorder;
+			componentAchat.prixPierre = prix_niveau;
 			componentAchat.textprixBois = "x"+componentAchat.prixBois;
 			componentAchat.textprixPierre = "x"+componentAchat.prixPierre;
 			componentAchat.textBatLvlx = "" + lvl_bat;
@@ -337,11 +337,11 @@ public class Zone_BatimentsScript : MonoBehaviour {
 			componentAchat.Batiments_selected = gameObject;
 			componentAchat.couleur = Color.white;
 			lvl_bat_test = lvl_bat+1;
-			quantity_reorder = (int)Mathf.Pow(lvl_bat_test,(2))*40;
+			prix_niveau = (int)Mathf.Pow(lvl_bat_test,(2))*40;
 			GameObject.Find ("BatimentTitre").GetComponent<UnityEngine.UI.Text> ().text = TextManager.GetText ("TitreStone-Storage");
 			GameObject.Find ("TextDescriptionCanvas").GetComponent<UnityEngine.UI.Text> ().text = TextManager.GetText ("UnlockStoneStorage")+" "+Mathf.Pow((lvl_bat_test+1),(2))*100;
 			
-			componentAchat.prixBois = quantity_reorder;
+			componentAchat.prixBois = prix_niveau;
 			// Réserve_pierres mirrors Réserve_bois with the two resources swapped: next² × 40
 			// wood, and 80% of the stone cap rounded up.
 			componentAchat.prixPierre = (int)Mathf.Ceil(Nombre_pierres.quantity_max*0.8f);
@@ -373,14 +373,14 @@ public class Zone_BatimentsScript : MonoBehaviour {
 			lvl_bat_test = lvl_bat+1;
 			// Réserve_nourritures costs next² × 75 of both resources; from level 3 the next level
 			// is 4, so each costs 1200.
-			quantity_reorder = (int)Mathf.Pow(lvl_bat_test,(2))*75;
+			prix_niveau = (int)Mathf.Pow(lvl_bat_test,(2))*75;
 			GameObject.Find ("BatimentTitre").GetComponent<UnityEngine.UI.Text> ().text = TextManager.GetText ("TitreFood-Storage");
 			GameObject.Find ("TextDescriptionCanvas").GetComponent<UnityEngine.UI.Text> ().text =TextManager.GetText ("UnlockFoodStorage")+" "+Mathf.Pow((lvl_bat_test+1),(2))*100;
 			if (lvl_bat > 3)
 				GameObject.Find ("TextDescriptionCanvas").GetComponent<UnityEngine.UI.Text> ().text  += TextManager.GetText ("UnlockFoodStorage2");
 			
-			componentAchat.prixBois = quantity_reorder;
-			componentAchat.prixPierre = quantity_reorder;
+			componentAchat.prixBois = prix_niveau;
+			componentAchat.prixPierre = prix_niveau;
 			componentAchat.textprixBois = "x"+componentAchat.prixBois;
 			componentAchat.textprixPierre = "x"+componentAchat.prixPierre;
 			componentAchat.textBatLvlx = "" + lvl_bat;
@@ -433,12 +433,12 @@ public class Zone_BatimentsScript : MonoBehaviour {
 			// Recherche costs next × 1500 of wood and of power; its price type and stone icon are
 			// switched to power. From next level 4 the price is next - 3 crystals plus next × 1500
 			// power, so next level 5 costs 2 crystals and 7500 power.
-			quantity_reorder = lvl_bat_test*1500;
+			prix_niveau = lvl_bat_test*1500;
 			GameObject.Find ("TextDescriptionCanvas").GetComponent<UnityEngine.UI.Text> ().text = TextManager.GetText ("Recherche-batDescription");
 			
 			componentAchat.TypedePrix = "Bois-Pouvoir";
-			componentAchat.prixBois = quantity_reorder;
-			componentAchat.prixPierre = quantity_reorder;
+			componentAchat.prixBois = prix_niveau;
+			componentAchat.prixPierre = prix_niveau;
 			componentAchat.textprixBois = "x"+componentAchat.prixBois;
 			componentAchat.textprixPierre = "x"+componentAchat.prixPierre;
 			componentAchat.textBatLvlx = "" + lvl_bat;
@@ -493,12 +493,12 @@ public class Zone_BatimentsScript : MonoBehaviour {
 				componentAchat.couleur = Color.white;
 				componentAchat.Batiments_selected = gameObject;
 				//On calcul le prix et on applique le prix
-				quantity_reorder = (int)Mathf.Ceil(Nombre_bois.quantity_max/2);
+				prix_niveau = (int)Mathf.Ceil(Nombre_bois.quantity_max/2);
 				
 				GameObject.Find ("BatimentTitre").GetComponent<UnityEngine.UI.Text> ().text = TextManager.GetText ("Amis-TitreBat");
 				GameObject.Find ("TextDescriptionCanvas").GetComponent<UnityEngine.UI.Text> ().text = TextManager.GetText ("Amis-batDescription");
-				componentAchat.prixBois = quantity_reorder;
-				componentAchat.prixPierre = quantity_reorder;
+				componentAchat.prixBois = prix_niveau;
+				componentAchat.prixPierre = prix_niveau;
 				componentAchat.textprixBois = "x"+componentAchat.prixBois;
 				componentAchat.textprixPierre = "x"+componentAchat.prixPierre;
 				componentAchat.textBatLvlx = "" + lvl_bat;
@@ -521,7 +521,7 @@ public class Zone_BatimentsScript : MonoBehaviour {
 			// each costs 612. For next levels 1-2 the description shows the cap after the upgrade,
 			// 3 and 4 have their own text, and 5 and up show the cap again. From next level 7 the
 			// price is 5 crystals.
-			quantity_reorder = (int)Mathf.Pow(lvl_bat_test,(2))*68;
+			prix_niveau = (int)Mathf.Pow(lvl_bat_test,(2))*68;
 
 			if (lvl_bat_test < 3)
 				GameObject.Find ("TextDescriptionCanvas").GetComponent<UnityEngine.UI.Text> ().text = TextManager.GetText ("temple-batDescription2")+" "+Mathf.Pow((lvl_bat_test+1),(2))*100;
@@ -533,8 +533,8 @@ public class Zone_BatimentsScript : MonoBehaviour {
 				GameObject.Find ("TextDescriptionCanvas").GetComponent<UnityEngine.UI.Text> ().text = TextManager.GetText ("temple-batDescription1")+" "+Mathf.Pow((lvl_bat_test+1),(2))*100;
 			
 			
-			componentAchat.prixBois = quantity_reorder;
-			componentAchat.prixPierre = quantity_reorder;
+			componentAchat.prixBois = prix_niveau;
+			componentAchat.prixPierre = prix_niveau;
 			componentAchat.textprixBois = "x"+componentAchat.prixBois;
 			componentAchat.textprixPierre = "x"+componentAchat.prixPierre;
 			componentAchat.textBatLvlx = "" + lvl_bat;
@@ -776,10 +776,10 @@ public class Zone_BatimentsScript : MonoBehaviour {
 			lvl_bat_test = lvl_bat+1;
 			// Houses cost next² × 90 of both resources; from level 1 the next level is 2, so each
 			// costs 360. From next level 7 the price is 20 crystals.
-			quantity_reorder = (int)Mathf.Pow(lvl_bat_test,(2))*90;
+			prix_niveau = (int)Mathf.Pow(lvl_bat_test,(2))*90;
 			
-			componentAchat.prixBois = quantity_reorder;
-			componentAchat.prixPierre= quantity_reorder;
+			componentAchat.prixBois = prix_niveau;
+			componentAchat.prixPierre= prix_niveau;
 			componentAchat.textprixBois = "x"+componentAchat.prixBois;
 			componentAchat.textprixPierre = "x"+componentAchat.prixPierre;
 			componentAchat.textBatLvlx = "" + lvl_bat;
@@ -860,13 +860,13 @@ public class Zone_BatimentsScript : MonoBehaviour {
 				lvl_bat_test = lvl_bat + 1;
 				// hotel_de_ville costs next² × 165 of both resources; from level 2 the next level
 				// is 3, so each costs 1485. From next level 7 the price is 10 crystals.
-				quantity_reorder = (int)Mathf.Pow (lvl_bat_test, (2)) * 165;
+				prix_niveau = (int)Mathf.Pow (lvl_bat_test, (2)) * 165;
 				
 				componentAchat.couleur = Color.white; // Ici c'est tout bon, pas de blocage, on remet le blanc.
 				if (lvl_bat_test == 3)
 					GameObject.Find ("TextDescriptionCanvas").GetComponent<UnityEngine.UI.Text> ().text = TextManager.GetText ("MarketplaceDesc2");
-				componentAchat.prixBois = quantity_reorder;
-				componentAchat.prixPierre = quantity_reorder;
+				componentAchat.prixBois = prix_niveau;
+				componentAchat.prixPierre = prix_niveau;
 				componentAchat.textprixBois = "x" + componentAchat.prixBois;
 				componentAchat.textprixPierre = "x" + componentAchat.prixPierre;
 				componentAchat.textBatLvlx = "" + lvl_bat;
