@@ -7,7 +7,7 @@ public class ArbreScript : MonoBehaviour {
 	public int place_dispo = 1;
 	private GameObject Menu;
 	private float movingcam;
-	private Animator animator2;
+	private Animator animator;
 
 	void Start () {
 		
@@ -15,7 +15,7 @@ public class ArbreScript : MonoBehaviour {
 		if (IdNomRessources=="A4" && PlayerPrefs.GetInt("id3")>0) {NewRESSOURCE();}
 		
 		place_dispo=Nombre_Habitants.Place_dispo_ressources;
-		animator2 = GetComponent<Animator>();	//controller de animation
+		animator = GetComponent<Animator>();	//controller de animation
 		
 		// The collider and children stay hidden until the tree gets weak or falls.
 		collider2D.enabled = false;
@@ -60,17 +60,17 @@ public class ArbreScript : MonoBehaviour {
 		if(ressources_dispo<1){
 			ressources_dispo=0;
 			SoundEffectsHelper.Instance.MakeArbreDownSound();
-			animator2 = GetComponent<Animator>();//controller de animation						
+			animator = GetComponent<Animator>();//controller de animation						
 			collider2D.enabled=true;
-			animator2.Play("arbredead");
+			animator.Play("arbredead");
 			
 			foreach (Transform child in transform) {
 				child.renderer.enabled = true ; // enable all childs
 			}
 			WarningBulle.actualisation_info(TextManager.GetText("treefall"),Color.red);
 		}else{
-			animator2 = GetComponent<Animator>();//controller de animation
-			animator2.Play("arbre_vibre");
+			animator = GetComponent<Animator>();//controller de animation
+			animator.Play("arbre_vibre");
 			
 			// Below 10 the tree becomes tappable and its children show.
 			if(ressources_dispo<10){
@@ -93,9 +93,9 @@ public class ArbreScript : MonoBehaviour {
 			Quest_bt_script.NextQuest();			
 		}
 		
-		animator2 = GetComponent<Animator>();//controller de animation
+		animator = GetComponent<Animator>();//controller de animation
 		collider2D.enabled = false;
-		animator2.Play("arbre_vibre");
+		animator.Play("arbre_vibre");
 		ressources_dispo=Nombre_Habitants.Nb_Ressources_defaut;		
 		
 		var position = new Vector3(transform.position.x-0.5f,transform.position.y,transform.position.z-0.5f);

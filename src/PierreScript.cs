@@ -8,7 +8,7 @@ public class PierreScript : MonoBehaviour {
     public string IdNomRessources;
 
     GameObject Menu;
-    Animator animator2;
+    Animator animator;
 
     public Sprite rockOK;
     public Sprite rockMED;

@@ -7,7 +7,7 @@ public class PoissonScript : MonoBehaviour {
 
     public string IdNomRessources;
     GameObject Menu;
-    Animator animator2;
+    Animator animator;
     float movingcam;
 
     public int ressources_dispo = 500;
@@ -70,9 +70,9 @@ public class PoissonScript : MonoBehaviour {
         // collider and markers enabled. Under 200 the animation runs at half speed.
         if (this.ressources_dispo < 1) {
             this.ressources_dispo = 0;
-            this.animator2 = this.GetComponent<Animator>();
-            this.animator2.speed = 0;
-            this.animator2.renderer.material.color = Color.black;
+            this.animator = this.GetComponent<Animator>();
+            this.animator.speed = 0;
+            this.animator.renderer.material.color = Color.black;
             
             SoundEffectsHelper.Instance.MakepoissonDownSound();
             this.collider2D.enabled = true;
@@ -83,8 +83,8 @@ public class PoissonScript : MonoBehaviour {
             WarningBulle.actualisation_info(TextManager.GetText("Fishdead"), Color.red);
         } else {
             if (this.ressources_dispo < 200) {
-                this.animator2 = this.GetComponent<Animator>();
-                this.animator2.speed = 0.5f;
+                this.animator = this.GetComponent<Animator>();
+                this.animator.speed = 0.5f;
             }
         }
     }
@@ -106,9 +106,9 @@ public class PoissonScript : MonoBehaviour {
         SpecialEffectsHelper.Instance.Spawn_hab_Fon(v3);
         SpecialEffectsHelper.Instance.F_LightEffect(v3, null);
 
-        this.animator2 = this.GetComponent<Animator>();
-        this.animator2.speed = 1;
-        this.animator2.renderer.material.color = Color.white;
+        this.animator = this.GetComponent<Animator>();
+        this.animator.speed = 1;
+        this.animator.renderer.material.color = Color.white;
         foreach (Transform child in this.transform) {
             child.renderer.enabled = false;
         }
